@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using HRV_alpha;
 
 /// <summary>
 /// Wraps one Grid++Report template. Call order matters: init_ext, then init_info, then show;

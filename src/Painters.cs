@@ -349,7 +349,7 @@ public class CPainter1 : CPainter0
 
         // Loaded relative to the working directory; a missing file throws here and stops
         // construction.
-        big_heart = new Bitmap(".\\heart.png");
+        big_heart = new Bitmap("heart.png");
 	
     }
 

@@ -5,7 +5,7 @@ using System.Collections;
 using System.IO;
 
 using RRInterval;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace HRV_alpha{
@@ -348,7 +348,7 @@ public class PSD:GPainter
 	}
 	
 	protected void update_para(){
-		hData=(long)1000;
+		hData=1000;
 		vData=(double)50;
 	}
 	protected override void init_para(){
@@ -356,7 +356,7 @@ public class PSD:GPainter
 		XdentRight=50;
 		YdentUpper=50;
 		YdentLower=30;
-		hData=(long)1000;
+		hData=1000;
 		hScale=(int)1;
 		vData=(double)50;
 		vScale=1;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RRInterval;
 
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 namespace HRV_alpha{
 /// <summary>
@@ -312,7 +312,7 @@ public class RRPainter:GPainter
 		XdentRight=50;
 		YdentUpper=50;
 		YdentLower=30;
-		hData=(long)1000;
+		hData=1000;
 		hScale=(int)1500;
 		vData=rrMax-rrMin;
 		vScale=1;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using grproLib;
 
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 namespace HRV_alpha{
 /// <summary>

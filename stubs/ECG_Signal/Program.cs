@@ -1,0 +1,2 @@
+// SKELETON (to be replaced by issue 5)
+class Program { static void Main(string[] args) { } }
