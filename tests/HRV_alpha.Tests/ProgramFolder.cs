@@ -33,6 +33,7 @@ public class ProgramFolder : IDisposable
         foreach (string dir in new[] { "report", "ECG_Filter" })
         {
             Directory.CreateDirectory(Path.Combine(Root, dir));
+            if (!Directory.Exists(Path.Combine(Output, dir))) continue;
             foreach (string file in Directory.GetFiles(Path.Combine(Output, dir)))
                 File.Copy(file, Path.Combine(Root, dir, Path.GetFileName(file)), true);
         }
