@@ -531,7 +531,7 @@ namespace HRV_alpha
 
         }
 
-        private void refresh_form()
+        public void refresh_form()
         {
             //refresh the patient and doctor infromation
             load_info();
@@ -549,11 +549,11 @@ namespace HRV_alpha
         }
         /// <summary>
         /// Lists only the exams of the selected patient, newest CheckID first. It does nothing when
-        /// the patient grid is empty.
+        /// no patient row is current: the grid is empty, or its rows are being rebound.
         /// </summary>
         public void update_check_info()
         {
-            if (grid.RowCount <= 0) return;
+            if (grid.CurrentRow == null) return;
             int index = grid.CurrentRow.Index;
 
             string PatientID = grid[0, index].Value.ToString();
@@ -570,7 +570,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         }
         private void update_form()
         {
-            if (grid.RowCount <= 0)
+            if (grid.CurrentRow == null)
             {
                 //界面置空
                 lbPatientID.Text="病人编号；   ";
@@ -653,6 +653,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         private void check_grid_SelectionChanged(object sender, EventArgs e)
         {
             ReportInfo info = new ReportInfo();
+            if (check_grid.RowCount > 0 && check_grid.CurrentRow == null) return; // rows being rebound
 
             string check_id = get_check_id();
             if (check_id == "error")

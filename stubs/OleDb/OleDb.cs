@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         internal SqliteConnection sqlite;
 
@@ -34,11 +34,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             sqlite.Close();
-        }
-
-        public void Dispose()
-        {
-            sqlite.Dispose();
         }
     }
 
