@@ -350,7 +350,7 @@ public class getData:ft245
             // while a full window of 7 is available.
             if (size - (oldSize + window_size) > window_size)
             {
-                int start = oldSize + window_size;
+                int start = oldSize + window_size + 1;
                 for (int i = start; i <= size - window_size; i++)
                 {
                     double tmp = 0;

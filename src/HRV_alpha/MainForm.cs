@@ -420,11 +420,11 @@ namespace HRV_alpha
                 }
                 else if (dev_return == 2)
                 {
-                    // info[0] and info[1] both hold the patient id, so the patient id also serves
-                    // as the check id passed to Form1.
+                    // info[0] is a new check id per capture: the patient id and the time, digits
+                    // only, so that a second capture of the patient gets its own file and row.
                     string[] info = new string[8];
                     DateTime dt = DateTime.Now;
-                    info[0] = patient_id;
+                    info[0] = patient_id + dt.ToString("yyyyMMddHHmmss");
                     info[1] = patient_id;
                     info[2] = patient_name;
                     info[3] = sex;

@@ -256,8 +256,7 @@ namespace HRV_alpha
 
 
                 // The controls are set by display text, which must match an existing item label
-                // for SelectedItem to change. checkDJ is written as false to the file but is not
-                // cleared here.
+                // for SelectedItem to change.
                 comSd.Text = "12.5mm/s";
                 comZy.Text = "10mm/mV";
                 comLeadSel.Text = "II";
@@ -268,6 +267,7 @@ namespace HRV_alpha
                 checkLb.Checked = false;
                 checkJxReset.Checked = false;
                 checkHeartRate.Checked = false;
+                checkDJ.Checked = false;
                 comDrift.Text = "1.0s";
                 comlb.Text = "50Hz";
                 ChBoxDeal.Checked = true;
@@ -365,9 +365,9 @@ namespace HRV_alpha
         {
             byte ByteTx_SR = 0x0A;
             byte ByteTx_LeadSel = 0;
-            // The comparison is against a text that is not among the comSignal items. A selected
-            // signal mode therefore always sends the lead code taken from comLeadSel.
-            if (comSignal.Text == "测试信号")
+            // The calibration signal sends lead code 0; the ECG signal sends the code of
+            // comLeadSel.
+            if (comSignal.Text == "校准信号")
             {
                 ByteTx_LeadSel = 0x00;
             }
