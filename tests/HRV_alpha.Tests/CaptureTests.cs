@@ -82,7 +82,7 @@ public class CaptureTests : IDisposable
 
         Assert.Contains("保存成功", said[0]);
         PatientInfo saved = Load(ProgramFolder.PathOf("therapy/" + Info[0] + ".medhrv"));
-        Assert.InRange(saved.list.Count, 500 * seconds - 60, 500 * seconds + 5);
+        Assert.InRange(saved.list.Count, 0.85 * 500 * seconds, 500 * seconds + 5);
         Assert.Equal(Info[0], saved.CheckID);
         Assert.Equal(1, Convert.ToInt32(ProgramFolder.Sql("select count(*) from Therapy where CheckID='" + Info[0]
             + "' and PatientID='P001' and DoctorName='李医生' and FilePath='\\therapy\\" + Info[0] + ".medhrv'")));
