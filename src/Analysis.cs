@@ -1080,7 +1080,7 @@ public class Analysis : CPainter0
     {
         System.Diagnostics.Process proc = new System.Diagnostics.Process();
         proc.StartInfo.FileName = szexepath;
-        proc.StartInfo.Arguments = szParameters;
+        proc.StartInfo.Arguments = "\"" + szParameters + "\"";
         proc.StartInfo.UseShellExecute = false;
         proc.StartInfo.CreateNoWindow = true;
         proc.StartInfo.RedirectStandardOutput = true;   // 重定向输出
