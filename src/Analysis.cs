@@ -376,8 +376,8 @@ public class Analysis : CPainter0
         }
         else//从文本框中进行输入
         {
-            start_dix = (int)d1*500;
-            end_dix = (int)d2*500;
+            start_dix = (int)(d1*500);
+            end_dix = (int)(d2*500);
         }
 
         int Index = -1; //当前操作的通道
@@ -465,7 +465,7 @@ public class Analysis : CPainter0
 
         int listcount = 0;
         ArrayList savelist;
-        if (true == filtered)
+        if (false == filtered)
         {
             savelist = info[Index].list;
         }
@@ -1441,6 +1441,7 @@ public class Analysis : CPainter0
     public void readAnalysisData(BinaryReader br, PatientInfo tmpInfo)
     {
         string szTmp = "";
+        tmpInfo.rrlist.Clear();
         szTmp = br.ReadString();//用于校验
         if (szTmp == "This data is analyzed")
         {

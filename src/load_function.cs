@@ -20,8 +20,7 @@ public class PatientInfo
     public string symptom;
     public string date;
     /// <summary>
-    /// Filled only by ReadAnalysisData and never cleared there, so reusing one instance across
-    /// opens appends the old indices to the new ones.
+    /// Filled only by ReadAnalysisData, which clears it first.
     /// </summary>
     public ArrayList rrlist;
     public bool FoundPeak;
@@ -208,6 +207,7 @@ public class LoadHRV : open_file
     private void ReadAnalysisData()
     {
         string head;
+        tmpInfo.rrlist.Clear();
         head = br.ReadString();
         if (head == "This data is analyzed")
         {

@@ -45,7 +45,7 @@ public class open_file
 
     /// <summary>
     /// Returns true whenever a file was chosen, even if reading failed; the only false return is
-    /// cancelling the dialog or an empty path. szDataPath receives the extension, not the path.
+    /// cancelling the dialog or an empty path. szDataPath receives the chosen path.
     /// </summary>
     public bool open(ref string szDataPath)
     {
@@ -60,10 +60,8 @@ public class open_file
             try
             {
                 //打开文件
-                szDataPath = Path.GetExtension(FName);
-                // The extension check is case-sensitive, so ".WAV" goes down the binary recording
-                // path.
-                if(szDataPath==".wav")
+                szDataPath = FName;
+                if(Path.GetExtension(FName).ToLower()==".wav")
                 {
                     //获取.wav数据信息
                     ushort bits = 0;

@@ -695,7 +695,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         /// Fills info with "无信息" for exams not yet analysed. Otherwise it copies the first
         /// Diagnosis row for checkid. Note that the TPower column feeds info.total.
         /// </summary>
-        private void db_to_report(ref ReportInfo info, bool isDone, string checkid)
+        internal void db_to_report(ref ReportInfo info, bool isDone, string checkid)
         {
             if (!isDone)
             {
@@ -800,7 +800,10 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
             bool flag = false;
             Form2 newform = new Form2(path, check_id,ref flag);
             if (flag)
+            {
                 newform.ShowDialog();
+                update_check_info();
+            }
             else
                 newform.Dispose();
 
