@@ -227,6 +227,7 @@ namespace HRV_alpha
         /// </summary>
         public void display_FDomain()
         {
+            if (!psd.dataReady) return;
             psd.cal_power();
             double lf = psd.lf_power;
             double hf = psd.hf_power;

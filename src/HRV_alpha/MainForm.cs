@@ -652,6 +652,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         /// </summary>
         private void check_grid_SelectionChanged(object sender, EventArgs e)
         {
+            if (check_grid.CurrentRow == null) return;
             ReportInfo info = new ReportInfo();
 
             string check_id = get_check_id();
