@@ -530,6 +530,7 @@ namespace HRV_alpha {
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "心率变异性分析";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Load += new System.EventHandler(this.Form2_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.toolStrip1.ResumeLayout(false);

@@ -48,7 +48,6 @@ namespace HRV_alpha
             analysis = new Analysis(s.Width, s.Height, true, this, label1, label2);
             splitMain.Panel1.Controls.Add(analysis);
             splitMain.Panel1.Controls.Add(analysis.hsb);
-            for (int i = 0; i < 3; i++) analysis.Controls.Add(analysis.check[i]);
             analysis.frmFloat.Owner = this;
 
             s = splitCurves.Panel1.ClientSize;
@@ -64,6 +63,12 @@ namespace HRV_alpha
             psd.init_ext(rrp, this);
             splitCurves.Panel2.Controls.Add(psd);
             psd.Controls.Add(psd.btn);
+        }
+
+        // 通道复选框在窗口载入时才放到心电面板上：未显示的窗口（导出报告）中它们仍算可见，get_check_status 可取通道
+        private void Form2_Load(object sender, EventArgs e)
+        {
+            for (int i = 0; i < 3; i++) analysis.Controls.Add(analysis.check[i]);
         }
 
         // 新打开的文件：未滤波；已分析的文件带回它的R峰

@@ -652,7 +652,6 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         /// </summary>
         private void check_grid_SelectionChanged(object sender, EventArgs e)
         {
-            if (check_grid.CurrentRow == null) return;
             ReportInfo info = new ReportInfo();
             if (check_grid.RowCount > 0 && check_grid.CurrentRow == null) return; // rows being rebound
 

@@ -182,6 +182,39 @@ public class AnalysisWindowTests
     }
 
     [Fact]
+    public void J9_ExportReport_ShowsTheExamsDiagnosisPatientDoctorAndBothPictures()
+    {
+        Record("C1.medhrv", 360, "C1", Beats(180000));
+        ProgramFolder.Sql(@"insert into Therapy values('C1','P1','张三','HRV检测','\therapy\C1.medhrv','李医生','2024-05-01',1);
+            insert into Diagnosis values('C1','41','42','43','44','45','46','800','1.5','2.5','9','0.6','7','21','22','31','32')");
+        File.Delete(ProgramFolder.PathOf("report/reportSet.ini"));     // the hospital then comes from the Doctor table
+        mainForm main = Main();
+        DataGridView checks = Reach.Get<DataGridView>(main, "check_grid");
+        checks.CurrentCell = checks[0, 0];
+
+        List<string> seen = new List<string>();
+        Timer look = new Timer { Interval = 1 };
+        look.Tick += delegate
+        {
+            Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "打印预览");
+            if (preview == null) return;
+            look.Stop();
+            foreach (Control c in preview.Controls[0].Controls) seen.Add(c is PictureBox ? c.Name : c.Text);
+        };
+        look.Start();
+        List<string> answered = Modal.Answer(DialogResult.OK, () => Reach.Call(main, "export_report"));
+        look.Dispose();
+
+        Assert.Equal(new[] { "打印预览" }, answered);
+        foreach (string line in new[] { "hospital: 第一医院", "Name: 张三", "Gender: 男", "Age: 45", "CheckID: C1", "ID: P1",
+            "HosID: H34", "BedID: 12", "Doctor: 李医生", "SDNN: 41", "rrMean: 800", "Total: 9", "ratio: 0.6", "ratio32: 32" })
+            Assert.Contains(line, seen[0]);
+        Assert.Equal(new[] { "histogram", "point" }, seen.Skip(1));   // written first, from the file's R peaks
+        Assert.True(File.Exists(ProgramFolder.PathOf("database/picture/C1point.bmp")));
+        main.Close();
+    }
+
+    [Fact]
     public void DeleteBySeconds_KeepsTheFraction_AndUnfilteredDataSaves()
     {
         string path = Record("raw.medhrv", 20);
