@@ -21,7 +21,7 @@ public class ProgramFolder : IDisposable
     // The tests run in their output folder, where the build copied the program's files.
     static readonly string Output = Directory.GetCurrentDirectory();
     static readonly string[] Folders = { "report", "ECG_Filter", "database", "therapy", "tempfile", "File" };
-    static readonly string[] Files = { "tmp.log", "tmp.dat", "test1.txt", "test1_filter.txt", "HLP.pdf" };
+    static readonly string[] Files = { "tmp.log", "tmp.dat", "test1.txt", "test1_filter.txt" };
     private List<string> made = new List<string>();
 
     public ProgramFolder()
@@ -37,7 +37,6 @@ public class ProgramFolder : IDisposable
             foreach (string file in Directory.GetFiles(Path.Combine(Output, dir)))
                 File.Copy(file, Path.Combine(Root, dir, Path.GetFileName(file)), true);
         }
-        File.Copy(Path.Combine(Output, "HLP.pdf"), Path.Combine(Root, "HLP.pdf"), true);
         Fresh();
     }
 
