@@ -232,7 +232,6 @@ namespace HRV_alpha
         /// </summary>
         public void display_FDomain()
         {
-            if (!psd.dataReady) return;
             psd.cal_power();
             double lf = psd.lf_power;
             double hf = psd.hf_power;
@@ -299,10 +298,8 @@ namespace HRV_alpha
             DB db = new DB(Application.StartupPath + @"\database\GI.mdb");
             if (checkId != null)
             {
-                OleDbCommand cmd = new OleDbCommand("select count(*) from Diagnosis where CheckID=?", db.database);
-                cmd.Parameters.AddWithValue("CheckID", checkId);
-                bool isDone = Convert.ToInt32(cmd.ExecuteScalar()) > 0;
-                ((mainForm)Application.OpenForms["mainForm"]).db_to_report(ref info, isDone, checkId);
+                mainForm main = (mainForm)Application.OpenForms["mainForm"];
+                main.db_to_report(ref info, main.is_item_done(checkId), checkId);
             }
             else
             {

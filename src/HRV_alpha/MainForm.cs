@@ -629,7 +629,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         /// An exam counts as analysed when any Diagnosis row has its CheckID. The isDone column in
         /// Therapy is not consulted here.
         /// </summary>
-        private bool is_item_done(string checkid)
+        internal bool is_item_done(string checkid)
         {
             bool bDone=false;
             DB oDB = new DB(Application.StartupPath + @"\database\GI.mdb");

@@ -138,10 +138,8 @@ public class AnalysisCoreTests
     public void Spectrum_SineInLfBand_BandsAddUpToVariance()
     {
         Form2 form = new Form2();
-        RRPainter rrp = new RRPainter(1000, 300, false, form);
-        rrp.list = Ecg.Rr(1200, 0.1);                        // 5 minutes, 0.1 Hz
-        PSD psd = new PSD(500, 300, false);
-        psd.init_ext(rrp, form);
+        form.rrp.list = Ecg.Rr(1200, 0.1);                   // 5 minutes, 0.1 Hz
+        PSD psd = Reach.Get<PSD>(form, "psd");
 
         Reach.Call(psd, "btn_Click", null, EventArgs.Empty);
         psd.cal_power();
