@@ -29,11 +29,13 @@ public class DB
     }
 
     //only work for read data & ouput in shell
-    public OleDbDataReader execute_reader(string str)
+    public OleDbDataReader execute_reader(string str, params object[] values)
     {
         OleDbCommand cmd = new OleDbCommand();
         cmd.CommandText = str;
         cmd.Connection = database;
+        // New SQL takes its values as parameters: '?' in str, in the order given.
+        foreach (object value in values) cmd.Parameters.AddWithValue("?", value);
 
         // The caller owns the returned reader and must close it before another command uses this
         // connection; errors here are not caught.
@@ -61,7 +63,7 @@ public class DB
         return dt_ouput;
     }
 
-    public int execute_cmd(string str)
+    public int execute_cmd(string str, params object[] values)
     {
         OleDbCommand cmd = new OleDbCommand();
         // 65535 is returned when the command fails, so callers must tell it apart from a real row
@@ -69,6 +71,7 @@ public class DB
         int ret_val = 65535;
         cmd.CommandText = str;
         cmd.Connection = database;
+        foreach (object value in values) cmd.Parameters.AddWithValue("?", value);
         try
         {
             ret_val = cmd.ExecuteNonQuery();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
-using System.Data.OleDb;
 using System.IO;
 using System.Windows.Forms;
 
@@ -141,17 +140,9 @@ namespace HRV_alpha
                 }
 
                 DB oDB = new DB(Application.StartupPath + @"\database\GI.mdb");
-                OleDbCommand cmd = new OleDbCommand(@"insert into Therapy(CheckID,PatientID,PatientName,
-                        CheckItem,FilePath,DoctorName,CheckDate,isDone) values(?,?,?,?,?,?,?,?)", oDB.database);
-                cmd.Parameters.AddWithValue("CheckID", info[0]);
-                cmd.Parameters.AddWithValue("PatientID", info[1]);
-                cmd.Parameters.AddWithValue("PatientName", info[2]);
-                cmd.Parameters.AddWithValue("CheckItem", "HRV检测");
-                cmd.Parameters.AddWithValue("FilePath", path);
-                cmd.Parameters.AddWithValue("DoctorName", info[7]);
-                cmd.Parameters.AddWithValue("CheckDate", info[6]);
-                cmd.Parameters.AddWithValue("isDone", false);
-                int result = cmd.ExecuteNonQuery();
+                int result = oDB.execute_cmd(@"insert into Therapy(CheckID,PatientID,PatientName,
+                        CheckItem,FilePath,DoctorName,CheckDate,isDone) values(?,?,?,?,?,?,?,?)",
+                    info[0], info[1], info[2], "HRV检测", path, info[7], info[6], false);
                 oDB.close();
                 if (result == 1)
                 {

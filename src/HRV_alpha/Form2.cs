@@ -264,27 +264,13 @@ namespace HRV_alpha
         private void save_diagnosis()
         {
             DB db = new DB(Application.StartupPath + @"\database\GI.mdb");
-            try
-            {
-                OleDbCommand cmd = new OleDbCommand("delete from Diagnosis where CheckID=?", db.database);
-                cmd.Parameters.AddWithValue("CheckID", checkId);
-                cmd.ExecuteNonQuery();
-
-                cmd = new OleDbCommand(@"insert into Diagnosis(CheckID,SDNN,SDNNIndex,SDANN,RMSSD,SDSD,PNN50,rrMean,
-                    VLF,LF,HF,TPower,Ratio,Ratio21,Ratio22,Ratio31,Ratio32) values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", db.database);
-                cmd.Parameters.AddWithValue("CheckID", checkId);
-                foreach (string v in value_list(values)) cmd.Parameters.AddWithValue("value", v ?? "");
-                cmd.ExecuteNonQuery();
-
-                cmd = new OleDbCommand("update Therapy set isDone=? where CheckID=?", db.database);
-                cmd.Parameters.AddWithValue("isDone", true);
-                cmd.Parameters.AddWithValue("CheckID", checkId);
-                cmd.ExecuteNonQuery();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
+            db.execute_cmd("delete from Diagnosis where CheckID=?", checkId);
+            object[] row = new object[17];
+            row[0] = checkId;
+            value_list(values).CopyTo(row, 1);
+            db.execute_cmd(@"insert into Diagnosis(CheckID,SDNN,SDNNIndex,SDANN,RMSSD,SDSD,PNN50,rrMean,
+                VLF,LF,HF,TPower,Ratio,Ratio21,Ratio22,Ratio31,Ratio32) values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", row);
+            db.execute_cmd("update Therapy set isDone=? where CheckID=?", true, checkId);
             db.close();
         }
 
@@ -317,17 +303,13 @@ namespace HRV_alpha
             info.Symptom = p.symptom;
             info.CheckDate = p.date;
 
-            OleDbCommand query = new OleDbCommand("select Bed, HosID from Patient where ID=?", db.database);
-            query.Parameters.AddWithValue("ID", p.ID ?? "");
-            OleDbDataReader reader = query.ExecuteReader();
+            OleDbDataReader reader = db.execute_reader("select Bed, HosID from Patient where ID=?", p.ID ?? "");
             if (reader.Read())
             {
                 info.Bed = reader["Bed"].ToString();
                 info.HosID = reader["HosID"].ToString();
             }
-            query = new OleDbCommand("select DoctorName from Therapy where CheckID=?", db.database);
-            query.Parameters.AddWithValue("CheckID", checkId ?? p.CheckID ?? "");
-            reader = query.ExecuteReader();
+            reader = db.execute_reader("select DoctorName from Therapy where CheckID=?", checkId ?? p.CheckID ?? "");
             if (reader.Read()) info.DoctorName = reader["DoctorName"].ToString();
             db.close();
 

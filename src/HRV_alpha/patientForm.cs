@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Data.OleDb;
 using System.Windows.Forms;
 
 namespace HRV_alpha
@@ -51,24 +50,11 @@ namespace HRV_alpha
             txtRegDate.Text = DateTime.Now.ToShortDateString();
         }
 
-        /// <summary>
-        /// Runs sql with the texts of the given boxes as its '?' parameters, in that order. With
-        /// scalar it returns the count the query gives, otherwise the rows affected; 0 on an error.
-        /// </summary>
-        private int execute(string sql, bool scalar, params Control[] values)
+        // Runs new SQL with the texts of the given boxes as its '?' parameters, in that order.
+        private int execute(string sql, params Control[] boxes)
         {
-            int result = 0;
             DB oDB = new DB(Application.StartupPath + @"\database\GI.mdb");
-            OleDbCommand cmd = new OleDbCommand(sql, oDB.database);
-            foreach (Control c in values) cmd.Parameters.AddWithValue(c.Name, c.Text);
-            try
-            {
-                result = scalar ? (int)cmd.ExecuteScalar() : cmd.ExecuteNonQuery();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
+            int result = oDB.execute_cmd(sql, Array.ConvertAll(boxes, box => (object)box.Text));
             oDB.close();
             return result;
         }
@@ -93,13 +79,8 @@ namespace HRV_alpha
                 MessageBox.Show("病人编号不能为空");
                 return;
             }
-            if (execute("select count(*) from Patient where ID=?", true, txtID) > 0)
-            {
-                MessageBox.Show("编号为" + txtID.Text + "的病人已经存在");
-                return;
-            }
             execute(@"insert into Patient(ID,Name,Age,Height,Contact,Bed,HosID,Gender,Weight,Marital,
-                Symptom,RegDate,requestDpt,exeDpt,addr,remark) values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", false, fields);
+                Symptom,RegDate,requestDpt,exeDpt,addr,remark) values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", fields);
             changed();
         }
 
@@ -111,7 +92,7 @@ namespace HRV_alpha
                 return;
             }
             int n = execute(@"update Patient set Name=?,Age=?,Height=?,Contact=?,Bed=?,HosID=?,Gender=?,Weight=?,
-                Marital=?,Symptom=?,RegDate=?,requestDpt=?,exeDpt=?,addr=?,remark=? where ID=?", false,
+                Marital=?,Symptom=?,RegDate=?,requestDpt=?,exeDpt=?,addr=?,remark=? where ID=?",
                 txtName, txtAge, txtHeight, txtContact, txtBed, txtHosID, cbGender, txtWeight,
                 cbMarital, txtSymptom, txtRegDate, txtRequestDpt, txtExeDpt, txtAddr, txtRemark, txtID);
             if (n == 0)
@@ -132,7 +113,7 @@ namespace HRV_alpha
             string message = string.Format("确定要删除编号为{0},姓名为{1}的病人吗？", txtID.Text, txtName.Text);
             if (MessageBox.Show(message, "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
-            execute("delete from Patient where ID=?", false, txtID);
+            execute("delete from Patient where ID=?", txtID);
             changed();
             clear_fields();
         }

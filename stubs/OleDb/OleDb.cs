@@ -54,16 +54,6 @@ namespace System.Data.OleDb
         public OleDbConnection Connection;
         public OleDbParameterCollection Parameters = new OleDbParameterCollection();
 
-        public OleDbCommand()
-        {
-        }
-
-        public OleDbCommand(string commandText, OleDbConnection connection)
-        {
-            CommandText = commandText;
-            Connection = connection;
-        }
-
         internal SqliteCommand ToSqlite()
         {
             SqliteCommand cmd = new SqliteCommand(CommandText, Connection.sqlite);

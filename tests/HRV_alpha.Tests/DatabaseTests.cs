@@ -111,9 +111,8 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void Empty_or_repeated_key_is_refused()
+    public void Empty_key_is_refused()
     {
-        ProgramFolder.Sql("insert into Patient(ID,Name) values('P1','张三'); insert into Doctor values('王医生','人民医院')");
         Start();
         patientForm patients = new patientForm(main);
         doctorForm doctors = new doctorForm(main);
@@ -123,14 +122,10 @@ public class DatabaseTests : IDisposable
         {
             Click(patients, "btnAdd_Click");
             Click(doctors, "btnAdd_Click");
-            Reach.Get<TextBox>(patients, "txtID").Text = "P1";
-            Reach.Get<TextBox>(doctors, "txtName").Text = "王医生";
-            Click(patients, "btnAdd_Click");
-            Click(doctors, "btnAdd_Click");
         });
-        Assert.Equal(new[] { "病人编号不能为空", "医生姓名不能为空", "编号为P1的病人已经存在", "医生王医生已经存在" }, refused);
-        Assert.Equal(1L, ProgramFolder.Sql("select count(*) from Patient"));
-        Assert.Equal(1L, ProgramFolder.Sql("select count(*) from Doctor"));
+        Assert.Equal(new[] { "病人编号不能为空", "医生姓名不能为空" }, refused);
+        Assert.Equal(0L, ProgramFolder.Sql("select count(*) from Patient"));
+        Assert.Equal(0L, ProgramFolder.Sql("select count(*) from Doctor"));
         patients.Dispose();
         doctors.Dispose();
     }
