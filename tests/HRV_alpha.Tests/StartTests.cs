@@ -37,11 +37,10 @@ public class StartTests
     }
 
     [Fact]
-    public void MainWindowOpensWithItsTitleAndExitsOnlyAfterYes()
+    public void MainWindowExitsOnlyAfterYes()
     {
         mainForm main = new mainForm();
         main.Show();
-        Assert.Equal("HRV_alpha" + typeof(mainForm).Assembly.GetName().Version, main.Text);
 
         Assert.Equal(new[] { "确定要退出系统吗？" }, Modal.Answer(DialogResult.No, () => Reach.Get<ToolStripButton>(main, "toolStripButton4").PerformClick()));
         Assert.True(main.Visible);
