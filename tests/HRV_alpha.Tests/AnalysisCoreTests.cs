@@ -47,7 +47,7 @@ public class AnalysisCoreTests
 
     static Analysis Open(double[] ecg, bool butterworth, bool option1, bool option2, string interType = "Spline")
     {
-        Form2 form = new Form2();
+        Form2 form = ProgramFolder.Made(new Form2());
         form.tspMenuButterworth = new ToolStripMenuItem { Checked = butterworth };
         form.option1 = new ToolStripMenuItem { Checked = option1 };
         form.option2 = new ToolStripMenuItem { Checked = option2 };
@@ -137,7 +137,7 @@ public class AnalysisCoreTests
     [Fact]
     public void Spectrum_SineInLfBand_BandsAddUpToVariance()
     {
-        Form2 form = new Form2();
+        Form2 form = ProgramFolder.Made(new Form2());
         form.rrp.list = Ecg.Rr(1200, 0.1);                   // 5 minutes, 0.1 Hz
         PSD psd = Reach.Get<PSD>(form, "psd");
 

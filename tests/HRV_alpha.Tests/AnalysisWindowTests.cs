@@ -120,7 +120,7 @@ public class AnalysisWindowTests
     public void J5_OpenFilterPeaksSpectrumSave_ReopenedPeaksAreBack()
     {
         string path = Record("rec.medhrv", 360);
-        Form2 form = new Form2();
+        Form2 form = ProgramFolder.Made(new Form2());
         form.Show();
 
         Choose(path, () => Click(form, "open_Click"));
@@ -142,7 +142,7 @@ public class AnalysisWindowTests
         form.Close();
 
         bool flag = false;
-        Form2 again = new Form2(path, null, ref flag);
+        Form2 again = ProgramFolder.Made(new Form2(path, null, ref flag));
         Assert.True(flag);
         Assert.Equal(a.rrList[0].Cast<int>(), Data(again).info[0].rrlist.Cast<int>());
         Assert.Equal(Shown(form, 0), Shown(again, 0));
@@ -162,7 +162,7 @@ public class AnalysisWindowTests
         timer.Tick += delegate
         {
             timer.Stop();
-            Form2 form = Application.OpenForms.OfType<Form2>().Single();
+            Form2 form = ProgramFolder.Made(Application.OpenForms.OfType<Form2>().Single());
             Analyse(form);
             Modal.Answer(DialogResult.OK, () => Click(form, "save_Click"));
             form.Close();
@@ -219,7 +219,7 @@ public class AnalysisWindowTests
     {
         string path = Record("raw.medhrv", 20);
         bool flag = false;
-        Form2 form = new Form2(path, null, ref flag);
+        Form2 form = ProgramFolder.Made(new Form2(path, null, ref flag));
         form.Show();
         ArrayList list = Data(form).info[0].list;
         double at749 = (double)list[749], at1500 = (double)list[1500];
@@ -233,7 +233,7 @@ public class AnalysisWindowTests
         Assert.Equal(at1500, (double)list[750]);
 
         Assert.Contains("数据保存成功！", Modal.Answer(DialogResult.OK, () => Click(form, "save_Click")));
-        Assert.Equal(9250, Data(new Form2(path, null, ref flag)).info[0].list.Count);
+        Assert.Equal(9250, Data(ProgramFolder.Made(new Form2(path, null, ref flag))).info[0].list.Count);
     }
 
     [Fact]
@@ -249,7 +249,7 @@ public class AnalysisWindowTests
         }
         string first = Record("A.medhrv", 10, "A", new[] { 100, 500, 900, 1300 });
         string second = Record("B.medhrv", 10, "B", new[] { 200, 600, 1000 });
-        Form2 form = new Form2();
+        Form2 form = ProgramFolder.Made(new Form2());
         Analysis a = Data(form);
 
         Choose(wav, () => Click(form, "open_Click"));
@@ -269,7 +269,7 @@ public class AnalysisWindowTests
     [Fact]
     public void TimeDomain_UnderFiveMinutesSaysSo_OverThirtyTakesTheFirstThirty()
     {
-        Form2 form = new Form2();
+        Form2 form = ProgramFolder.Made(new Form2());
         ArrayList peaks = Data(form).rrList[0];
         for (int p = 0; p < 60000; p += 400) peaks.Add(p);      // 2 minutes, 800 ms
 
@@ -291,7 +291,7 @@ public class AnalysisWindowTests
     {
         string path = Record("exp.medhrv", 20, "C9");
         bool flag = false;
-        Form2 form = new Form2(path, null, ref flag);
+        Form2 form = ProgramFolder.Made(new Form2(path, null, ref flag));
         form.Show();
         Analyse(form);
         ArrayList peaks = Data(form).rrList[0];

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using HRV_alpha;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -23,6 +24,8 @@ public class ProgramFolder : IDisposable
     static readonly string[] Folders = { "report", "ECG_Filter", "database", "therapy", "tempfile", "File" };
     static readonly string[] Files = { "tmp.log", "tmp.dat", "test1.txt", "test1_filter.txt" };
     private List<string> made = new List<string>();
+    // The panels of the analysis windows the tests made: they redraw on a timer as long as the process runs.
+    static readonly List<painter> panels = new List<painter>();
 
     public ProgramFolder()
     {
@@ -45,9 +48,23 @@ public class ProgramFolder : IDisposable
         return Path.Combine(Root, relative);
     }
 
-    /// <summary>An empty database made from database\GI.sql, as the build makes it, and empty data folders.</summary>
+    /// <summary>An analysis window a test made; the next Fresh() stops its panels' redrawing.</summary>
+    public static Form2 Made(Form2 window)
+    {
+        foreach (string panel in new[] { "analysis", "rrp", "psd" })
+            panels.Add(Reach.Get<painter>(window, panel));
+        return window;
+    }
+
+    /// <summary>
+    /// An empty database made from database\GI.sql, as the build makes it, and empty data folders.
+    /// Earlier tests' analysis windows stop redrawing: together they would starve the message loop.
+    /// </summary>
     public static void Fresh()
     {
+        foreach (painter panel in panels)
+            Reach.Get<Timer>(panel, "refreshTimer").Stop();
+        panels.Clear();
         foreach (string dir in new[] { "therapy", "tempfile", "database" })
             if (Directory.Exists(PathOf(dir))) Directory.Delete(PathOf(dir), true);
         foreach (string name in new[] { "tmp.log", "tmp.dat" })
