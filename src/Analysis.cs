@@ -484,7 +484,7 @@ public class Analysis : CPainter0
         {
             fs = new System.IO.FileStream(szSaveFilePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
             bw = new System.IO.BinaryWriter(fs);
-            bw.Write(info[Index].szDataMark);
+            bw.Write(info[Index].szDataMark ?? "SolmeNo Inc ECG");    // a .wav has no header: saved as one channel
             {
                 if ((null == info[Index].szVersion) || ("" == info[Index].szVersion))
                 {
@@ -505,12 +505,12 @@ public class Analysis : CPainter0
                         bw.Write(info[Index].CheckID);
                     }
                 }
-                bw.Write(info[Index].ID);
-                bw.Write(info[Index].Name);
-                bw.Write(info[Index].gender);
-                bw.Write(info[Index].birth);
-                bw.Write(info[Index].symptom);
-                bw.Write(info[Index].date);
+                bw.Write(info[Index].ID ?? "");
+                bw.Write(info[Index].Name ?? "");
+                bw.Write(info[Index].gender ?? "");
+                bw.Write(info[Index].birth ?? "");
+                bw.Write(info[Index].symptom ?? "");
+                bw.Write(info[Index].date ?? "");
 
                 if (info[Index].szDataMark == "SolmeNo Inc Five Channels ECG")
                 {

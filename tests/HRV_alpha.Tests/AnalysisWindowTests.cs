@@ -45,6 +45,21 @@ public class AnalysisWindowTests
         return path;
     }
 
+    /// <summary>therapy\name, a 16-bit mono .wav at 500 samples/s.</summary>
+    static string Wav(string name, IEnumerable<int> samples)
+    {
+        short[] data = samples.Select(v => (short)v).ToArray();
+        string path = ProgramFolder.PathOf("therapy/" + name);
+        using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+        {
+            bw.Write("RIFF".ToCharArray()); bw.Write(36 + 2 * data.Length); bw.Write("WAVEfmt ".ToCharArray());
+            bw.Write(16); bw.Write((short)1); bw.Write((short)1); bw.Write(500); bw.Write(1000);
+            bw.Write((short)2); bw.Write((short)16); bw.Write("data".ToCharArray()); bw.Write(2 * data.Length);
+            foreach (short v in data) bw.Write(v);
+        }
+        return path;
+    }
+
     /// <summary>Like Modal.Answer(OK, …), and in a file dialog path is chosen.</summary>
     static List<string> Choose(string path, Action action)
     {
@@ -239,14 +254,7 @@ public class AnalysisWindowTests
     [Fact]
     public void Open_ReadsWavWithoutCase_SecondAnalysedFileShowsOnlyItsPeaks()
     {
-        string wav = ProgramFolder.PathOf("therapy/X.WAV");
-        using (BinaryWriter bw = new BinaryWriter(File.Create(wav)))
-        {
-            bw.Write("RIFF".ToCharArray()); bw.Write(36 + 2000); bw.Write("WAVEfmt ".ToCharArray());
-            bw.Write(16); bw.Write((short)1); bw.Write((short)1); bw.Write(500); bw.Write(1000);
-            bw.Write((short)2); bw.Write((short)16); bw.Write("data".ToCharArray()); bw.Write(2000);
-            for (int i = 0; i < 1000; i++) bw.Write((short)(i * 10));
-        }
+        string wav = Wav("X.WAV", Enumerable.Range(0, 1000).Select(i => i * 10));
         string first = Record("A.medhrv", 10, "A", new[] { 100, 500, 900, 1300 });
         string second = Record("B.medhrv", 10, "B", new[] { 200, 600, 1000 });
         Form2 form = ProgramFolder.Made(new Form2());
@@ -264,6 +272,26 @@ public class AnalysisWindowTests
         Assert.Equal(new[] { 200, 600, 1000 }, a.info[0].rrlist.Cast<int>());
         Assert.Equal(new[] { 200, 600, 1000 }, a.rrList[0].Cast<int>());
         Assert.Equal(5000, a.info[0].list.Count);
+    }
+
+    [Fact]
+    public void SaveAsOfAWav_ReopensWithItsSamplesAndPeaks()
+    {
+        string wav = Wav("ecg.wav", Ecg.Make(60000, Beats(60000), 1, 0, 0.2).Select(v => (int)(v * 10000)));
+        string saved = ProgramFolder.PathOf("therapy/x.medhrv");
+        Form2 form = ProgramFolder.Made(new Form2());
+        form.Show();
+        Choose(wav, () => Click(form, "open_Click"));
+        Modal.Answer(DialogResult.OK, () => { Click(form, "filter_Click"); Click(form, "findpeak_Click"); });
+        int[] peaks = Data(form).rrList[0].Cast<int>().ToArray();
+        Assert.Equal(Beats(60000).Length, peaks.Length);
+
+        Assert.Contains("数据保存成功！", Choose(saved, () => Click(form, "saveas_Click")));
+        Choose(saved, () => Click(form, "open_Click"));    // under 5 minutes: said so
+        Assert.Equal(60000, Data(form).info[0].list.Count);
+        Assert.Equal(peaks, Data(form).info[0].rrlist.Cast<int>());
+        Assert.Contains(Choose(saved, () => Click(form, "info_Click")), t => t.StartsWith("SolmeNo Inc ECG\nVersion 1.1\n000\n\n"));
+        form.Close();
     }
 
     [Fact]
