@@ -208,17 +208,8 @@ public class AnalysisWindowTests
         checks.CurrentCell = checks[0, 0];
 
         List<string> seen = new List<string>();
-        Timer look = new Timer { Interval = 1 };
-        look.Tick += delegate
-        {
-            Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "打印预览");
-            if (preview == null) return;
-            look.Stop();
-            foreach (Control c in preview.Controls[0].Controls) seen.Add(c is PictureBox ? c.Name : c.Text);
-        };
-        look.Start();
-        List<string> answered = Modal.Answer(DialogResult.OK, () => Reach.Call(main, "export_report"));
-        look.Dispose();
+        List<string> answered = Modal.Answer(DialogResult.OK, () => Reach.Call(main, "export_report"),
+            preview => seen.AddRange(preview.Controls[0].Controls.Cast<Control>().Select(c => c is PictureBox ? c.Name : c.Text)));
 
         Assert.Equal(new[] { "打印预览" }, answered);
         foreach (string line in new[] { "hospital: 第一医院", "Name: 张三", "Gender: 男", "Age: 45", "CheckID: C1", "ID: P1",

@@ -32,22 +32,12 @@ public class ReportTests
     static List<string> Shown(Action action)
     {
         List<string> seen = new List<string>();
-        Timer look = new Timer();
-        look.Interval = 1;
-        look.Tick += delegate
+        List<string> answered = Modal.Answer(DialogResult.OK, action, f =>
         {
-            foreach (Form f in Application.OpenForms)
-            {
-                if (!f.Modal || seen.Count > 0) continue;
-                look.Stop();
-                seen.Add(f.Text);
-                foreach (Control c in f.Controls[0].Controls)
-                    seen.Add(c is PictureBox ? c.Name + " " + ((Bitmap)((PictureBox)c).Image).GetPixel(5, 5).ToArgb().ToString("x") : c.Text);
-            }
-        };
-        look.Start();
-        List<string> answered = Modal.Answer(DialogResult.OK, action);
-        look.Dispose();
+            seen.Add(f.Text);
+            foreach (Control c in f.Controls[0].Controls)
+                seen.Add(c is PictureBox ? c.Name + " " + ((Bitmap)((PictureBox)c).Image).GetPixel(5, 5).ToArgb().ToString("x") : c.Text);
+        });
         Assert.Equal(new[] { "打印预览" }, answered);
         return seen;
     }
