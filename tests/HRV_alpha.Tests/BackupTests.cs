@@ -88,18 +88,8 @@ public class BackupTests : IDisposable
     public void AboutShowsTheProgramNameAndVersion()
     {
         List<string> shown = new List<string>();
-        Timer look = new Timer { Interval = 50 };
-        look.Tick += delegate
-        {
-            foreach (Form about in Application.OpenForms.OfType<AboutBox1>().ToList())
-            {
-                shown.AddRange(about.Controls.Cast<Control>().Select(c => c.Text));
-                about.DialogResult = DialogResult.OK;
-            }
-        };
-        look.Start();
-        Reach.Call(form, "关于本产品ToolStripMenuItem_Click", null, EventArgs.Empty);
-        look.Dispose();
+        Modal.Answer(DialogResult.OK, () => Reach.Call(form, "关于本产品ToolStripMenuItem_Click", null, EventArgs.Empty),
+            about => shown.AddRange(about.Controls.Cast<Control>().Select(c => c.Text)));
 
         AssemblyName program = typeof(mainForm).Assembly.GetName();
         Assert.Contains(shown, text => text.Contains(program.Name));
