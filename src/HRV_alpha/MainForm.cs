@@ -1076,7 +1076,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
         /// <summary>
         /// Re-imports files from the tempfile folder. Each name is split on '-': part 1 is the
         /// patient id, part 2 the name and part 3 the check id. A name with fewer than four parts
-        /// throws. Returns true if at least one file was moved into therapy.
+        /// is skipped. Returns true if at least one file was moved into therapy.
         /// </summary>
         private bool DataRecovery()
         {
@@ -1109,11 +1109,14 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
                 {
 
                     string[] strInfors = filename.Split('-');
+                    if (strInfors.Length < 4) continue;
                     // A file whose exam row already exists is skipped: successfile stays 0, so it
                     // is neither copied nor deleted.
                     string sql = "select * from Therapy where CheckID='" + sql_escape(strInfors[3]) + "' and PatientID='" + sql_escape(strInfors[1]) + "' and PatientName='" + sql_escape(strInfors[2]) + "'";
                     oReader = oDB.execute_reader(sql);
-                    if (!oReader.HasRows)
+                    bool bHasRow = oReader.HasRows;
+                    oReader.Close();
+                    if (!bHasRow)
                     {
                         sql = string.Format(@"
                     insert into Therapy(CheckID,PatientID,PatientName,
@@ -1144,6 +1147,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
 
             }
 
+            oDB.close();
             return bFind;
         }
     }   

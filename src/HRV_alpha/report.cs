@@ -102,8 +102,9 @@ public class ReportInfo{
 				// Addr row of the Doctor table in GI.mdb, or a placeholder. Both are then written
 				// out so later calls read the file.
 				SubTile="心率变异性检查";
+				DB db=null;
 				try{						
-					DB db=new DB(Application.StartupPath+"/database/GI.mdb");
+					db=new DB(Application.StartupPath+"/database/GI.mdb");
 					string cmd="select Addr from Doctor";
 					OleDbDataReader reader =db.execute_reader(cmd);
 					if(reader.Read()){
@@ -123,6 +124,7 @@ public class ReportInfo{
 					sw.Close();						
 				}
 				catch{
+					if(db!=null) db.close();
 					MessageBox.Show("保存设置异常");
 					return;
 				}							

@@ -175,11 +175,12 @@ public class DatabaseTests : IDisposable
         }
         Directory.CreateDirectory(ProgramFolder.PathOf("tempfile"));
         File.WriteAllText(ProgramFolder.PathOf("tempfile/ecg-P1-张三-C9-1.medhrv"), "saved");
+        File.WriteAllText(ProgramFolder.PathOf("tempfile/readme.txt"), "not a recording");
 
-        Start();   // Load: DataRecovery re-imports tempfile\ and leaves its connection open
+        Start();   // Load: DataRecovery re-imports tempfile\ and passes over what it cannot name
         Assert.Contains("数据恢复成功，请重新启动程序", texts);
         Assert.Equal("saved", File.ReadAllText(ProgramFolder.PathOf("therapy/C9.medhrv")));
-        Assert.Empty(Directory.GetFiles(ProgramFolder.PathOf("tempfile")));
+        Assert.Equal(new[] { "readme.txt" }, Directory.GetFiles(ProgramFolder.PathOf("tempfile")).Select(Path.GetFileName));
         Assert.Equal("P1|张三|0", ProgramFolder.Sql("select PatientID||'|'||PatientName||'|'||isDone from Therapy where CheckID='C9'"));
 
         texts.AddRange(Modal.Answer(DialogResult.Yes, () => Reach.Call(main, "mainForm_Shown", main, EventArgs.Empty)));
