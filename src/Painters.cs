@@ -80,6 +80,7 @@ public class painter : PictureBox
 
         Brush brush = new SolidBrush(Color.FromArgb(red, green, blue));
         g.FillRectangle(brush, new Rectangle(0, 0, this.Width, this.Height));
+        brush.Dispose();
 
         //实体调用
 
@@ -92,6 +93,7 @@ public class painter : PictureBox
         Pen pen = new Pen(Color.Red, 2.0f);
         pen.DashStyle = DashStyle.Solid;
         g.DrawLine(pen, 4, 4, this.Width - 40, 4);
+        pen.Dispose();
 
         if (i++ > 200) i = 0;
         
@@ -103,7 +105,9 @@ public class painter : PictureBox
 
     protected void refreshTimer_Tick(object sender, EventArgs e)
     {
-        // A new Graphics is made each tick because bmp may have been replaced by a resize.
+        // A new Graphics is made each tick because bmp may have been replaced by a resize; the
+        // one before it is released first.
+        g.Dispose();
         g = Graphics.FromImage(bmp);
         g.PixelOffsetMode = PixelOffsetMode.Default;
         g.SmoothingMode = SmoothingMode.HighSpeed;
@@ -115,8 +119,11 @@ public class painter : PictureBox
         brush.Dispose();
         g.Dispose();
 
-        // Assigning the same bitmap each tick makes the PictureBox show the newly drawn frame.
+        // Assigning the same bitmap each tick makes the PictureBox show the newly drawn frame; a
+        // bitmap a resize replaced is released once it is no longer shown.
+        Image shown = this.Image;
         this.Image = (Image)(bmp);
+        if (shown != null && shown != bmp) shown.Dispose();
 
     }
     protected virtual void painter_SizeChanged(object sender, EventArgs e)
@@ -159,7 +166,12 @@ public class painter : PictureBox
         isFill = !isFill;
     }
     
-    
+    // The redraw timer goes with the panel, so a window that is disposed stops redrawing.
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && refreshTimer != null) refreshTimer.Dispose();
+        base.Dispose(disposing);
+    }
 }
 
 public class CPainter0 : painter
@@ -216,7 +228,11 @@ public class CPainter0 : painter
         if (isTimer)
         {
             if (this.Width > 1 && this.Height > 1)
+            {
+                // A bitmap that the next tick has not shown yet is released here.
+                if (bmp != this.Image) bmp.Dispose();
                 bmp = new Bitmap(this.Width, this.Height);
+            }
         }
         init_coord_para();
         update_hsb();
@@ -508,7 +524,11 @@ public class CPainter1 : CPainter0
         if (isTimer)
         {
             if (this.Width > 1 && this.Height > 1)
+            {
+                // A bitmap that the next tick has not shown yet is released here.
+                if (bmp != this.Image) bmp.Dispose();
                 bmp = new Bitmap(this.Width, this.Height);
+            }
         }
 
         // This override neither enforces a minimum size nor touches the scrollbar.
@@ -529,6 +549,8 @@ public class CPainter1 : CPainter0
         sf.Alignment = StringAlignment.Center;
         sf.LineAlignment = StringAlignment.Center;
         g.DrawString(info, infoFont, infoBrush, new Rectangle(0, 0, this.Width, ydist),sf);
+        brush.Dispose();
+        sf.Dispose();
     }
 
     int heart_rate = 0;
@@ -677,6 +699,8 @@ public class GPainter : CPainter0
         sf.Alignment = StringAlignment.Center;
         sf.LineAlignment = StringAlignment.Center;
         g.DrawString(cap, cap_font, cap_brush, new Rectangle(0, 0, this.Width, ydist), sf);
+        brush.Dispose();
+        sf.Dispose();
     }
 
     protected int x_big_step = 20;

@@ -36,6 +36,8 @@ public class ft245
     /// </summary>
     protected bool init_usb(string description)
     {
+        // A device still held from before (a reconnect) is closed before it is replaced.
+        if (device != null) device.Close();
         device = new FTDI();
         //初始化USB设备
         uint num_dev_ = 0;
@@ -277,8 +279,9 @@ public class getData:ft245
         //重新连接设备，开始显示
         if (!OK())
         {
-            // Rebinds device to a fresh FTDI opened on the "HRV-01A" description.
-            init_usb("HRV-01A");
+            // Rebinds device to a fresh FTDI opened on the "ECG-01A" description, the only
+            // device the capture runs with.
+            init_usb("ECG-01A");
 
         }
         if (OK())
@@ -475,13 +478,13 @@ public class getData:ft245
                     System.Buffer.BlockCopy(b, 0, data, 0, 4);
                     // Counts become millivolts via a 5000 mV span over 2^24 and a gain of 5.5;
                     // e.g. 0x100000 (1048576) gives about 56.8.
-                    ecg = (data[0] * 5000) / (double)(16777216 * 5.50);
+                    ecg = (data[0] * 5000.0) / (double)(16777216 * 5.50);
                 }
                 else
                 {
                     byte[] b = new byte[4] { hb, mb, lb, 0x00 };
                     System.Buffer.BlockCopy(b, 0, data, 0, 4);
-                    ecg = (data[0] * 5000) / (double)(16777214 * 5.50);
+                    ecg = (data[0] * 5000.0) / (double)(16777214 * 5.50);
                 }
 
                 //ECG显示原始采集数据

@@ -40,10 +40,10 @@ namespace HRV_alpha
             }
             else
             {
-                // Any failed read marks the link as down; the device handle is closed only when
-                // the driver reports it as not opened.
+                // Any failed read marks the link as down and closes the device handle, unless
+                // the driver reports it as not opened, so that ftd2 can open it again.
                 linkDevice = false;
-                if (ftResult == FTD2XX_NET.FTDI.FT_STATUS.FT_DEVICE_NOT_OPENED)
+                if (ftResult != FTD2XX_NET.FTDI.FT_STATUS.FT_DEVICE_NOT_OPENED)
                 {
                     ftResult = device.Close();
                 }
@@ -64,7 +64,7 @@ namespace HRV_alpha
             {
                 error = "上位机发送命令失败";
                 linkDevice = false;
-                if (ftResult == FTD2XX_NET.FTDI.FT_STATUS.FT_DEVICE_NOT_OPENED)
+                if (ftResult != FTD2XX_NET.FTDI.FT_STATUS.FT_DEVICE_NOT_OPENED)
                 {
                     ftResult = device.Close();
                 }

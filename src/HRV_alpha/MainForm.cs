@@ -435,6 +435,7 @@ namespace HRV_alpha
 
                     Form1 newform = new Form1(this,info, GetAppInformation());
                     newform.ShowDialog();
+                    newform.Dispose();
                 }
                 else if (dev_return == 3)
                 {
@@ -476,6 +477,7 @@ namespace HRV_alpha
         {
             Form2 frm = new Form2();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void patient_Click(object sender, System.EventArgs e)
@@ -791,7 +793,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
 
         /// <summary>
         /// Form2 reports through flag whether it could load the file. It is shown only on success
-        /// and disposed otherwise.
+        /// and disposed afterwards.
         /// </summary>
         private void check_grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -805,8 +807,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
                 newform.ShowDialog();
                 update_check_info();
             }
-            else
-                newform.Dispose();
+            newform.Dispose();
 
         }
 
@@ -831,8 +832,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
                 Form2 newform = new Form2(path, check_id, ref flag);
                 if (flag)
                     newform.view_report();
-                else
-                    newform.Dispose();
+                newform.Dispose();
             }
             else
             {

@@ -92,17 +92,17 @@ namespace HRV_alpha
             // Builds StartupPath\File\HRV.xml and avoids a doubled separator when StartupPath ends
             // in a backslash. The same expression is repeated in the reset and apply handlers, so
             // all three must stay in step.
-            string xmlPath = Application.StartupPath + "\\File" + (Application.StartupPath.ToString().Substring(Application.StartupPath.Length - 1, 1) == "\\" ? "HRV.xml" : "\\HRV.xml");
+            string xmlPath = Application.StartupPath + (Application.StartupPath.ToString().Substring(Application.StartupPath.Length - 1, 1) == "\\" ? "File\\HRV.xml" : "\\File\\HRV.xml");
             if (File.Exists(xmlPath))
             {
                 XmlDocument xmlDoc = new XmlDocument();
-                // Load sits outside the try, so malformed XML throws out of the constructor rather
-                // than falling back to the defaults.
-                xmlDoc.Load(xmlPath);
-                XmlNodeReader xmlNodeReader = new XmlNodeReader(xmlDoc);
+                // Malformed XML is caught below, so the constructor falls back to the defaults.
+                XmlNodeReader xmlNodeReader = null;
                 string strNodeType = "";
                 try
                 {
+                    xmlDoc.Load(xmlPath);
+                    xmlNodeReader = new XmlNodeReader(xmlDoc);
                     while (!xmlNodeReader.EOF)
                     {
                         xmlNodeReader.Read();
@@ -223,7 +223,7 @@ namespace HRV_alpha
                     return;
                 }
             } 
-            string xmlPath = Application.StartupPath + "\\File" + (Application.StartupPath.ToString().Substring(Application.StartupPath.Length - 1, 1) == "\\" ? "HRV.xml" : "\\HRV.xml");
+            string xmlPath = Application.StartupPath + (Application.StartupPath.ToString().Substring(Application.StartupPath.Length - 1, 1) == "\\" ? "File\\HRV.xml" : "\\File\\HRV.xml");
             try
             {
                 if (File.Exists(xmlPath))
@@ -287,11 +287,12 @@ namespace HRV_alpha
         }
         private void btnApply_Click(object sender, EventArgs e)
         {
+            int sampleTime;
             if (fc1.linkDevice == false)
             {
                 MessageBox.Show("硬件连接失败，请连接设备！");
             }
-            else if (txtSampleTime.Text == "" || Convert.ToInt32(txtSampleTime.Text) < 10)
+            else if (txtSampleTime.Text == "" || !int.TryParse(txtSampleTime.Text, out sampleTime) || sampleTime < 10)
             {
                 MessageBox.Show("导联采样时间不能小于10s");
             }
@@ -307,14 +308,15 @@ namespace HRV_alpha
                         return;
                     }
                 }
-                string xmlPath = Application.StartupPath + "\\File" + (Application.StartupPath.ToString().Substring(Application.StartupPath.Length - 1, 1) == "\\" ? "HRV.xml" : "\\HRV.xml");
+                string xmlPath = Application.StartupPath + (Application.StartupPath.ToString().Substring(Application.StartupPath.Length - 1, 1) == "\\" ? "File\\HRV.xml" : "\\File\\HRV.xml");
+                XmlTextWriter xmlDoc = null;
                 try
                 {
                     if (File.Exists(xmlPath))
                     {
                         File.Delete(xmlPath);
                     }
-                    XmlTextWriter xmlDoc = new XmlTextWriter(xmlPath, System.Text.Encoding.GetEncoding("UTF-8"));
+                    xmlDoc = new XmlTextWriter(xmlPath, System.Text.Encoding.GetEncoding("UTF-8"));
                     xmlDoc.Formatting = Formatting.Indented;
                     xmlDoc.WriteRaw("<?xml version='1.0' encoding='utf-8' ?>");
                     xmlDoc.WriteStartElement("Settings");
@@ -351,6 +353,13 @@ namespace HRV_alpha
                 }
                 catch (Exception ex)
                 {
+                    // A file left half written is closed and dropped, so the next load takes the
+                    // defaults.
+                    if (xmlDoc != null && xmlDoc.WriteState != WriteState.Closed)
+                    {
+                        xmlDoc.Close();
+                        File.Delete(xmlPath);
+                    }
                     MessageBox.Show("应用失败！"+"\r\n"+" 原因: "+ex.Message, "提示");
                 }
             }

@@ -66,7 +66,8 @@ namespace FTD2XX_NET
         public FT_STATUS SetDataCharacteristics(byte dataBits, byte stopBits, byte parity) { return Status(); }
         public FT_STATUS SetFlowControl(ushort flowControl, byte xon, byte xoff) { return Status(); }
 
-        public FT_STATUS GetRxBytesAvailable(ref uint rxQueue)
+        // Virtual, as Read and Write, so that a test can hand in frames or a failing link.
+        public virtual FT_STATUS GetRxBytesAvailable(ref uint rxQueue)
         {
             if (!opened) return FT_STATUS.FT_DEVICE_NOT_OPENED;
             Deliver();
@@ -74,7 +75,7 @@ namespace FTD2XX_NET
             return FT_STATUS.FT_OK;
         }
 
-        public FT_STATUS Read(byte[] dataBuffer, uint numBytesToRead, ref uint numBytesRead)
+        public virtual FT_STATUS Read(byte[] dataBuffer, uint numBytesToRead, ref uint numBytesRead)
         {
             numBytesRead = 0;
             if (!opened) return FT_STATUS.FT_DEVICE_NOT_OPENED;

@@ -163,6 +163,63 @@ public class CaptureTests : IDisposable
         Assert.Equal(sum / 7, (double)filtered[filtered.Count - 1], 9);
     }
 
+    /// <summary>A device whose link hands in the given bytes, or fails with the given status.</summary>
+    class Link : FTDI
+    {
+        public byte[] bytes = new byte[0];
+        public FT_STATUS answer = FT_STATUS.FT_OK;
+
+        public override FT_STATUS GetRxBytesAvailable(ref uint rxQueue)
+        {
+            rxQueue = (uint)bytes.Length;
+            return answer;
+        }
+
+        public override FT_STATUS Read(byte[] dataBuffer, uint numBytesToRead, ref uint numBytesRead)
+        {
+            numBytesRead = 0;
+            if (answer != FT_STATUS.FT_OK) return answer;
+            bytes.CopyTo(dataBuffer, 0);
+            numBytesRead = (uint)bytes.Length;
+            bytes = new byte[0];
+            return answer;
+        }
+
+        public override FT_STATUS Write(byte[] dataBuffer, int numBytesToWrite, ref uint numBytesWritten)
+        {
+            return answer != FT_STATUS.FT_OK ? answer : base.Write(dataBuffer, numBytesToWrite, ref numBytesWritten);
+        }
+    }
+
+    [Fact]
+    public void LargeSamplesDecode_AndAfterAFailedReadStartReconnects()
+    {
+        ArrayList list = new ArrayList(), filtered = new ArrayList();
+        ToolStripStatusLabel status = new ToolStripStatusLabel();
+        getData ecg = new getData("ECG-01A", null);
+        ecg.init_external(list, filtered, status);
+        Link link = new Link();
+        link.OpenByDescription("ECG-01A");
+        ecg.device = link;
+
+        // 0x100000 and 0xF00000 counts: about ±56.8 mV, beyond what an int times 5000 holds.
+        link.bytes = new byte[] { 0x55, 0x55, 0x10, 0, 0, 0xAA, 0xAA, 0x55, 0x55, 0xF0, 0, 0, 0xAA, 0xAA };
+        Click(ecg, "recTimer_Tick");
+        Assert.Equal(1048576 * 5000.0 / (16777214 * 5.5), (double)list[0], 9);
+        Assert.Equal(-1048576 * 5000.0 / (16777216 * 5.5), (double)list[1], 9);
+
+        link.answer = FTDI.FT_STATUS.FT_IO_ERROR;
+        Click(ecg, "recTimer_Tick");
+        Assert.Equal("设备连接故障", status.Text);
+        Assert.Empty(Modal.Answer(DialogResult.OK, () => ecg.sendStart()));
+        Assert.Equal("设备连接成功", status.Text);
+        Run(1.0);
+        ecg.sendStop();
+        ecg.close();
+        Assert.True(list.Count > 300);
+        Assert.Equal(FTDI.FT_STATUS.FT_DEVICE_NOT_OPENED, link.Close());   // the failed one was closed, not left open
+    }
+
     [Fact]
     public void FindDeviceStateAnswersForTheAttachedDevices()
     {
@@ -215,5 +272,35 @@ public class CaptureTests : IDisposable
             0x00, 0x32, 0x00, 0x0A, 0x00, 0x00, 0x00, 0x00, 0x4A, 0xAA, 0xAA }, device.sent[1]);
         Assert.False(Reach.Get<CheckBox>(setup, "checkDJ").Checked);
         setup.Dispose();
+    }
+
+    [Fact]
+    public void BrokenOrHalfWrittenSettingsGiveTheDefaults_AFailedSendClosesTheDevice()
+    {
+        string xml = ProgramFolder.PathOf("File/HRV.xml");
+        Directory.CreateDirectory(Path.GetDirectoryName(xml));
+        File.WriteAllText(xml, "<Settings><comSd>25mm/s</comSd");
+        Link link = new Link();
+        link.OpenByDescription("ECG-01A");
+        FTDIClass fc = new FTDIClass("ECG-01A");
+        fc.device = link;
+        frmSetup setup = null;
+        Assert.Single(Modal.Answer(DialogResult.OK, () => setup = new frmSetup(fc)));
+        Assert.Equal("12.5mm/s", Reach.Get<ComboBox>(setup, "comSd").Text);
+
+        // No paper speed chosen: the write stops half way, and the half-written file is not kept.
+        Reach.Get<ComboBox>(setup, "comSd").SelectedIndex = -1;
+        Assert.StartsWith("应用失败！", Modal.Answer(DialogResult.OK, () => Click(setup, "btnApply_Click"))[0]);
+        Assert.False(File.Exists(xml));
+        Assert.Empty(Modal.Answer(DialogResult.OK, () => new frmSetup(fc).Dispose()));
+
+        Reach.Get<ComboBox>(setup, "comSd").SelectedIndex = 1;
+        link.answer = FTDI.FT_STATUS.FT_IO_ERROR;
+        Assert.Equal(new[] { "应用失败！" }, Modal.Answer(DialogResult.OK, () => Click(setup, "btnApply_Click")));
+        Assert.False(fc.linkDevice);
+        link.answer = FTDI.FT_STATUS.FT_OK;
+        Assert.Equal(FTDI.FT_STATUS.FT_DEVICE_NOT_OPENED, link.Close());   // closed when the send failed
+        setup.Dispose();
+        File.Delete(xml);
     }
 }
