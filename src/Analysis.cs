@@ -332,6 +332,9 @@ public class Analysis : CPainter0
                     break;
                 }
 
+                if (rPoint == (int)rrList[Index][j])     // already an R peak: nothing to add
+                    break;
+
                 if (rPoint < (int)rrList[Index][j])
                 {
                     nidx = j;
@@ -343,7 +346,7 @@ public class Analysis : CPainter0
             {
                 rrList[Index].Add(rPoint);
             }
-            else
+            else if (nidx >= 0)
             {
                 rrList[Index].Insert(nidx, rPoint);
             }
@@ -544,7 +547,7 @@ public class Analysis : CPainter0
                     if (bWrite)
                     {
                         bw.Write("This data is analyzed");
-                        ArrayList arrlist = rrList[0];
+                        ArrayList arrlist = rrList[Index];
                         listcount = arrlist.Count;
                         bw.Write(listcount);
                         for (int j = 0; j < listcount; j++)
@@ -639,10 +642,10 @@ public class Analysis : CPainter0
     {
         ArrayList list;
         ArrayList ilist;
-        if (info[0].banalysis == true)
+        if (info[i].banalysis == true)
         {
-            list = info[0].rrlist;            // 因为分析不是像滤波那样返回数值，而是存储到rrList里面
-            ilist = info[0].list;
+            list = info[i].rrlist;            // 因为分析不是像滤波那样返回数值，而是存储到rrList里面
+            ilist = info[i].list;
         }
         else
         {
@@ -659,7 +662,7 @@ public class Analysis : CPainter0
         {
             int index = (int)list[j];
             int dotx = Xorigin + Convert.ToInt32(2 * index * Ratio) - hsb_offset;
-            if (j >= C)
+            if (index >= C)
             {
                 return;
             }
@@ -813,6 +816,7 @@ public class Analysis : CPainter0
         }
 
         double dPerGridWidth = (hData * hScale) / (CorWidth * 1.0);
+        Pen tickPen = new Pen(Color.FromArgb(0, 255, 255), 2);
         for (int i = 0; i < 11; i++)
         {
             int SP1x_gk = Xorigin + (int)(2 * i * XGridWidth);
@@ -823,12 +827,13 @@ public class Analysis : CPainter0
             double dt = temp / 1000 + (temp % 1000) * 1.0 / 1000.0;
             string szt = dataConvertToTime(dt);
 
-            SizeF timesize = g.MeasureString(szt, new Font("宋体", 10F));
-            g.DrawString(szt, new Font("宋体", 10F), markBrush, SP1x_gk - (int)timesize.Width / 2, SP1y_gk);  // 横轴
-            g.DrawLine(new Pen(Color.FromArgb(0, 255, 255), 2), SP1x_gk, SP1y_gk - 5, SP1x_gk, SP1y_gk - 10);
+            SizeF timesize = g.MeasureString(szt, markFont);
+            g.DrawString(szt, markFont, markBrush, SP1x_gk - (int)timesize.Width / 2, SP1y_gk);  // 横轴
+            g.DrawLine(tickPen, SP1x_gk, SP1y_gk - 5, SP1x_gk, SP1y_gk - 10);
         }
+        tickPen.Dispose();
 
-        g.DrawString("时间", new Font("宋体", 10F), markBrush, Xorigin + CorWidth + 5, Yorigin - 25);
+        g.DrawString("时间", markFont, markBrush, Xorigin + CorWidth + 5, Yorigin - 25);
     }
 
     protected string dataConvertToTime(double d)
@@ -882,13 +887,19 @@ public class Analysis : CPainter0
         capformat.LineAlignment = StringAlignment.Center;
 
         g.DrawString("心电信号", cap_font, cap_brush, new Rectangle(0, 0, Width, CapHeight), capformat);
+        tempbrush.Dispose();
+        capformat.Dispose();
     }
 
     protected override void painter_SizeChanged(object sender, EventArgs e)
     {
         if (isTimer)
         {
-            if (Width > 1 && Height > 1) bmp = new Bitmap(Width, Height);
+            if (Width > 1 && Height > 1)
+            {
+                if (bmp != Image) bmp.Dispose();    // not shown yet: released here
+                bmp = new Bitmap(Width, Height);
+            }
         }
 
         init_coord_para();
@@ -941,6 +952,9 @@ public class Analysis : CPainter0
         DoingFilter();
 
         filtered = true;
+        // From now on the peaks shown, edited, found and saved are those of rrList, not the ones
+        // the file was saved with.
+        for (int i = 0; i < list_pointer; i++) info[i].banalysis = false;
     }
 
     private void DoingFilter()
@@ -1219,6 +1233,7 @@ public class Analysis : CPainter0
 
     public bool Open_WavFile(string path)
     {
+        FileStream fr = null;
         //list_pointer从0开始计数，也就是说list_pointer表示打开通道的从0开始计数的通道号，list_pointer值为0总数为1
 
         try
@@ -1236,7 +1251,7 @@ public class Analysis : CPainter0
             }
 
             PatientInfo tmpinfo = info[list_pointer];
-            FileStream fr = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
+            fr = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
             BinaryReader br = new BinaryReader(fr);
 
             int iRiffChar = 0;      // RIFF-ID，指定文件是通用资源格式（RIFF）文件     32位整型（32bit integer）表示.
@@ -1300,6 +1315,7 @@ public class Analysis : CPainter0
         }
         catch (Exception ee)
         {
+            if (fr != null) fr.Close();     // a file that fails half read is not left open
             MessageBox.Show(ee.Message.ToString());
             return false;
         }
@@ -1307,6 +1323,7 @@ public class Analysis : CPainter0
 
     public bool Open_MedhrvFile(string path)
     {
+        FileStream fr = null;
         try
         {
             if (!File.Exists(path))
@@ -1322,7 +1339,7 @@ public class Analysis : CPainter0
             }
 
             PatientInfo tmpinfo = info[list_pointer];
-            FileStream fr = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
+            fr = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
             BinaryReader br = new BinaryReader(fr);
 
             string szTmp = "";
@@ -1361,6 +1378,7 @@ public class Analysis : CPainter0
         }
         catch (Exception ee)
         {
+            if (fr != null) fr.Close();     // a file that fails half read is not left open
             MessageBox.Show(ee.Message.ToString());
             return false;
         }
@@ -1387,7 +1405,7 @@ public class Analysis : CPainter0
             tmpInfo.szSampelPl = 1500;
         }
 
-        int NiFrequency = tmpInfo.szSampelPl / 500;
+        int NiFrequency = Math.Max(1, tmpInfo.szSampelPl / 500);     // below 500 every sample is kept
 
         double SweepSpeed = br.ReadDouble();
         double SignalGain = br.ReadDouble();
@@ -1445,7 +1463,6 @@ public class Analysis : CPainter0
         szTmp = br.ReadString();//用于校验
         if (szTmp == "This data is analyzed")
         {
-            list_pointer = 0;
             int size = br.ReadInt32();
             if (size > 0)
             {
@@ -1468,11 +1485,12 @@ public class Analysis : CPainter0
             return false;
         }
 
+        int last_pointer = list_pointer;
         list_pointer = 0;                       // 恢复起始通道
         load.init_ext(info[list_pointer]);     // 这只是个载入方法
         if (!load.open(ref szDataPath))
         {
-            list_pointer = 1;
+            list_pointer = last_pointer;
             MessageBox.Show("未打开任何文件，请继续");
             return false;
         }
@@ -1649,7 +1667,7 @@ public class Analysis : CPainter0
                 break;
             }
         }
-        for (int i = arrayLen - 1; i > 0; i--)
+        for (int i = arrayLen - 1; i >= 0; i--)
         {
             if (rrArray[i] > minNoZeroCaseNum)
             {
@@ -1657,6 +1675,7 @@ public class Analysis : CPainter0
                 break;
             }
         }
+        if (startIndex < 0) return;     // no RR interval within 300..2000 ms: the picture stays blank
 
         ArrayList ad = new ArrayList();
 
@@ -1765,7 +1784,7 @@ public class Analysis : CPainter0
                 break;
             }
         }
-        for (int i = arrayLen - 1; i > 0; i--)
+        for (int i = arrayLen - 1; i >= 0; i--)
         {
             if (rrArray[i] > minNoZeroCaseNum)
             {
@@ -1773,6 +1792,7 @@ public class Analysis : CPainter0
                 break;
             }
         }
+        if (startIndex < 0) return;     // no RR interval within 300..2000 ms: the picture stays blank
 
         ArrayList ad = new ArrayList();
 

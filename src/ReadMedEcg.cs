@@ -23,9 +23,8 @@ public class ReadMedEcg : open_file
         info += String.Format("数据长度{0} \n", size);
         if (size > 0)
         {
-            // Assumes at least 20 samples; with fewer, the reads run into the trailer or hit
-            // end-of-file.
-            for (int i = 1; i <= 20; i++)
+            // The first 20 samples, or all of them when there are fewer.
+            for (int i = 1; i <= 20 && i <= size; i++)
             {
                 double a = br.ReadDouble();
                 info += String.Format("{0}  value is {1} \n", i, a);

@@ -105,9 +105,10 @@ public class LoadHRV : open_file
         //读数据
         //读入字符串
         string head = "";
-        // Cleared up front so a file without analysis data does not inherit the flag from a
+        // Cleared up front so a file without analysis data does not inherit the flags from a
         // previous open.
         tmpInfo.banalysis = false;
+        tmpInfo.FoundPeak = false;
         head = br.ReadString();
         tmpInfo.szDataMark = head;
         if (head == "SolmeNo Inc ECG")
@@ -147,8 +148,8 @@ public class LoadHRV : open_file
             tmpInfo.szSampelPl = 1500;//旧版本文件没有保存
         }
         // Samples are decimated to 500 Hz; 1500 gives rate 3, keeping every third value. A rate
-        // below 500 gives 0 and i % 0 throws DivideByZeroException.
-        int rate = tmpInfo.szSampelPl / 500;
+        // below 500 keeps every value.
+        int rate = Math.Max(1, tmpInfo.szSampelPl / 500);
         tmpInfo.szGoSpeed = br.ReadDouble();
         tmpInfo.szSignalGain = br.ReadDouble();
         tmpInfo.szChannelNumber = br.ReadInt32();
@@ -395,7 +396,7 @@ public class LoadHRV : open_file
 
     /// <summary>
     /// Throws if the file is missing, shorter than 44 bytes, or not RIFF; returns false only when
-    /// the data read itself throws.
+    /// the data buffer cannot be made or read, and then the file is closed as well.
     /// </summary>
     private bool readWav(String filepath, ref ushort bits)
     {
@@ -420,9 +421,9 @@ public class LoadHRV : open_file
             throw new System.Exception(ERRFILEISNOTWAVE);
         }
         //得到wav信息
-        databuff = new byte[wavHander.wav_len];
         try
         {
+            databuff = new byte[wavHander.wav_len];
             fs.Read(databuff, 0, databuff.Length);
             return true;
         }

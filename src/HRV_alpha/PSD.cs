@@ -24,16 +24,20 @@ public class PSD:GPainter
 	/// <summary>
 	/// Reads three lines from Human.ini as the VLF, LF and HF limits in Hz. Without the file the
 	/// current values stay, at first 0.04, 0.15 and 0.4. Text that is not a number throws
-	/// FormatException.
+	/// FormatException, after the file is closed.
 	/// </summary>
 	public void load_init_para_human(){
 		string strIni=Application.StartupPath+"\\iniFile\\Human.ini";
 		if(!File.Exists(strIni)) return;
 		StreamReader sr = File.OpenText(strIni);
-		VLF=Convert.ToDouble(sr.ReadLine());
-		LF=Convert.ToDouble(sr.ReadLine());
-		HF=Convert.ToDouble(sr.ReadLine());
-		sr.Close();
+		try{
+			VLF=Convert.ToDouble(sr.ReadLine());
+			LF=Convert.ToDouble(sr.ReadLine());
+			HF=Convert.ToDouble(sr.ReadLine());
+		}
+		finally{
+			sr.Close();
+		}
 	}
 	private double VLF=0.04;
 	private double LF=0.15;
@@ -256,7 +260,7 @@ public class PSD:GPainter
 						idxHF++;
 					}
 					if(i==lfIndex || i==vlfIndex || i==hfIndex){
-						y1=Yorigin;
+						// The band limit: from the curve down to the baseline.
 						y2=axis0;
 						g.DrawLine(curvePen,x1,y1,x1,y2);
 					}
@@ -293,19 +297,19 @@ public class PSD:GPainter
 		
 		x=Xorigin+15+value2Coord(markpos)-(int)sizef.Width/2;
 		g.DrawString(markpos.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		g.DrawLine(new Pen(Color.FromArgb(0,255,255),2),x,y,x,y-5);
+		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
 		
 		x=Xorigin+15+value2Coord(LF)-(int)sizef.Width/2;
 		g.DrawString(LF.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		g.DrawLine(new Pen(Color.FromArgb(0,255,255),2),x,y,x,y-5);
+		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
 		x=Xorigin+15+value2Coord(HF)-(int)sizef.Width/2;
 		g.DrawString(HF.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		g.DrawLine(new Pen(Color.FromArgb(0,255,255),2),x,y,x,y-5);
+		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
 
 		markpos=0.5;
 		x=Xorigin+15+value2Coord(markpos)-(int)sizef.Width/2;
 		g.DrawString(markpos.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		g.DrawLine(new Pen(Color.FromArgb(0,255,255),2),x,y,x,y-5);
+		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
 
 		// idx is the largest power of ten from 10^6 down to 10^1 that does not exceed max_power,
 		// else 0. max_power=23456 gives idx=4, the label "х10000" and a top mark of 2.3.
@@ -330,7 +334,7 @@ public class PSD:GPainter
 		g.DrawString("频率(Hz)",k_font10,markBrush,Xorigin+CorWidth+5-(int)sizef.Width/2,Yorigin-25);
 	}
 	protected void drawFillPathPSD(Graphics g,Point[] p, System.Drawing.Color clr){
-		g.FillPolygon(new SolidBrush(clr),p,System.
+		using(SolidBrush fill=new SolidBrush(clr)) g.FillPolygon(fill,p,System.
 			Drawing.Drawing2D.FillMode.Winding);
 	}
 	/// <summary>

@@ -360,7 +360,7 @@ public class RRPainter:GPainter
 				SizeF szf=g.MeasureString(str,k_font10);
 				g.DrawString(str,
 					k_font10,markBrush,(float)(x-(int)szf.Width/2),(float)y);
-				g.DrawLine(new Pen(Color.FromArgb(0,255,255),2),x,y-5,x,y-10);
+				using(Pen tickPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(tickPen,x,y-5,x,y-10);
 			}	
 			g.DrawString("时间",k_font10,markBrush,(float)(Xorigin+CorWidth+5),(float)(Yorigin-25));
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -23,17 +24,21 @@ public class AnalysisWindowTests
         return beats.ToArray();
     }
 
-    /// <summary>therapy\name in the single-channel layout of SaveMedEcg.doSave; with peaks, as saveAs writes an analysed one.</summary>
-    static string Record(string name, int seconds, string checkId = "C1", int[] peaks = null)
+    /// <summary>
+    /// therapy\name in the single-channel layout of SaveMedEcg.doSave; with peaks, as saveAs writes an analysed one;
+    /// with a rate, in the five-channel layout that stores it.
+    /// </summary>
+    static string Record(string name, int seconds, string checkId = "C1", int[] peaks = null, int[] beats = null, int rate = 0)
     {
         int n = seconds * 500;
         string path = ProgramFolder.PathOf("therapy/" + name);
         using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
         {
-            foreach (string s in new[] { "SolmeNo Inc ECG", "Version 1.1", checkId, "P1", "张三", "男", "45", "胸闷", "2024-05-01" })
+            foreach (string s in new[] { rate > 0 ? "SolmeNo Inc Five Channels ECG" : "SolmeNo Inc ECG", "Version 1.1", checkId, "P1", "张三", "男", "45", "胸闷", "2024-05-01" })
                 bw.Write(s);
+            if (rate > 0) { bw.Write(rate); bw.Write(25.0); bw.Write(10.0); bw.Write(1); }
             bw.Write(n);
-            foreach (double v in Ecg.Make(n, Beats(n), 1, 0, 0.2)) bw.Write(v);
+            foreach (double v in Ecg.Make(n, beats ?? Beats(n), 1, 0, 0.2)) bw.Write(v);
             if (peaks != null)
             {
                 bw.Write("This data is analyzed");
@@ -218,6 +223,82 @@ public class AnalysisWindowTests
         Assert.Equal(new[] { "histogram", "point" }, seen.Skip(1));   // written first, from the file's R peaks
         Assert.True(File.Exists(ProgramFolder.PathOf("database/picture/C1point.bmp")));
         main.Close();
+    }
+
+    [Fact]
+    public void AnalysedExamFilteredAndPeaksFoundAgain_ShowsTheNewPeaks()
+    {
+        string path = Record("C7.medhrv", 360, "C7", Enumerable.Range(0, 440).Select(k => 300 + 400 * k).ToArray());
+        bool flag = false;
+        Form2 form = ProgramFolder.Made(new Form2(path, "C7", ref flag));
+        Assert.Equal("0.00", Shown(form, 0));           // SDNN of the saved peaks, all 800 ms apart
+
+        Analyse(form);
+        Assert.InRange(Value(form, 0), 33, 38);         // of the peaks found in the signal
+        Assert.Equal(Beats(180000).Length, Data(form).rrList[0].Count);
+    }
+
+    [Fact]
+    public void ExamWithoutRRIntervalsOf300To2000Ms_SavesWithBlankPictures()
+    {
+        string path = Record("C5.medhrv", 60, "C5", beats: Enumerable.Range(0, 25).Select(k => 300 + 1200 * k).ToArray());
+        bool flag = false;
+        Form2 form = ProgramFolder.Made(new Form2(path, "C5", ref flag));
+        Modal.Answer(DialogResult.OK, () => { Click(form, "filter_Click"); Click(form, "findpeak_Click"); });
+        Assert.True(Data(form).rrList[0].Count > 20);   // 2.4 s apart
+
+        Assert.Contains("数据保存成功！", Modal.Answer(DialogResult.OK, () => Click(form, "save_Click")));
+        Assert.True(File.Exists(ProgramFolder.PathOf("database/picture/C5histogram.bmp")));
+        Assert.True(File.Exists(ProgramFolder.PathOf("database/picture/C5point.bmp")));
+    }
+
+    [Fact]
+    public void AddR_BoxOverAMissingPeakAddsIt_OverAPeakAddsNone()
+    {
+        string path = Record("short.medhrv", 12);
+        bool flag = false;
+        Form2 form = ProgramFolder.Made(new Form2(path, null, ref flag));
+        form.Show();
+        Modal.Answer(DialogResult.OK, () => { Click(form, "filter_Click"); Click(form, "findpeak_Click"); });
+        Analysis a = Data(form);
+        using (Bitmap bmp = new Bitmap(a.Width, a.Height))
+        using (Graphics g = Graphics.FromImage(bmp))
+            Reach.Call(a, "draw", g);                   // a frame, as the panel's timer draws it
+        ArrayList peaks = a.rrList[0];
+        int last = (int)peaks[peaks.Count - 1], count = peaks.Count;
+        // The box the user drags from 40 samples before a peak to 40 after it, then 添加R峰, 是.
+        int y = Reach.Get<int>(a, "minwavepixY") + 10;
+        Func<int, int> x = i => Reach.Get<int>(a, "Xorigin") + i * 2 * Reach.Get<int>(a, "CorWidth") / (Reach.Get<int>(a, "hData") * a.hScale);
+        Func<int, List<string>> add = at =>
+        {
+            Reach.Call(a, "Analysis_MouseClick", a, new MouseEventArgs(MouseButtons.Left, 1, x(at - 40), y, 0));
+            Reach.Call(a, "Analysis_MouseMove", a, new MouseEventArgs(MouseButtons.Left, 0, x(at + 40), y, 0));
+            Reach.Call(a, "Analysis_MouseUp", a, new MouseEventArgs(MouseButtons.Left, 1, x(at + 40), y, 0));
+            return Modal.Answer(DialogResult.Yes, () => Click(form, "addR_Click"));
+        };
+
+        peaks.RemoveAt(count - 1);
+        Assert.Equal("确定要在框选框中添加一个新的R峰吗？", add(last)[0]);
+        Assert.Equal(count, peaks.Count);
+        Assert.Equal(last, (int)peaks[count - 1]);
+
+        add(last);
+        add((int)peaks[3]);
+        Assert.Equal(count, peaks.Count);
+        form.Close();
+    }
+
+    [Fact]
+    public void FiveChannelsStoredBelow500PerSecond_OpenWithEverySample()
+    {
+        string path = Record("C4.medhrv", 10, "C4", rate: 250);
+        bool flag = false;
+        Form2 form = null;
+        Assert.Empty(Choose(path, () => form = ProgramFolder.Made(new Form2(path, "C4", ref flag))));
+        Assert.Equal(5000, Data(form).info[0].list.Count);
+
+        Assert.Empty(Choose(path, () => Click(form, "open_Click")));
+        Assert.Equal(5000, Data(form).info[0].list.Count);
     }
 
     [Fact]
