@@ -163,11 +163,12 @@ public class CaptureTests : IDisposable
         Assert.Equal(sum / 7, (double)filtered[filtered.Count - 1], 9);
     }
 
-    /// <summary>A device whose link hands in the given bytes, or fails with the given status.</summary>
+    /// <summary>A device whose link hands in the given bytes, or fails with the given status; it keeps what is sent.</summary>
     class Link : FTDI
     {
         public byte[] bytes = new byte[0];
         public FT_STATUS answer = FT_STATUS.FT_OK;
+        public List<byte[]> sent = new List<byte[]>();
 
         public override FT_STATUS GetRxBytesAvailable(ref uint rxQueue)
         {
@@ -187,6 +188,7 @@ public class CaptureTests : IDisposable
 
         public override FT_STATUS Write(byte[] dataBuffer, int numBytesToWrite, ref uint numBytesWritten)
         {
+            sent.Add((byte[])dataBuffer.Clone());
             return answer != FT_STATUS.FT_OK ? answer : base.Write(dataBuffer, numBytesToWrite, ref numBytesWritten);
         }
     }
@@ -234,22 +236,11 @@ public class CaptureTests : IDisposable
         }
     }
 
-    class Recorder : FTDI
-    {
-        public List<byte[]> sent = new List<byte[]>();
-
-        public override FT_STATUS Write(byte[] dataBuffer, int numBytesToWrite, ref uint numBytesWritten)
-        {
-            sent.Add((byte[])dataBuffer.Clone());
-            return base.Write(dataBuffer, numBytesToWrite, ref numBytesWritten);
-        }
-    }
-
     [Fact]
     public void SettingsPacketCarriesLeadCodeAndChecksum()
     {
         FTDIClass fc = new FTDIClass("ECG-01A");
-        Recorder device = new Recorder();
+        Link device = new Link();
         device.OpenByDescription("ECG-01A");
         fc.device = device;
         frmSetup setup = new frmSetup(fc);
