@@ -895,11 +895,7 @@ public class Analysis : CPainter0
     {
         if (isTimer)
         {
-            if (Width > 1 && Height > 1)
-            {
-                if (bmp != Image) bmp.Dispose();    // not shown yet: released here
-                bmp = new Bitmap(Width, Height);
-            }
+            if (Width > 1 && Height > 1) renew_bitmap();
         }
 
         init_coord_para();

@@ -141,10 +141,18 @@ public class painter : PictureBox
         {
             // Bitmap throws for a zero size, hence the guard.
             if(this.Width>1 && this.Height>1)
-                bmp = new Bitmap(this.Width, this.Height);
+                renew_bitmap();
         }
 
         update();
+    }
+
+    // A new bitmap of the panel's size; the one it replaces is released unless it is still shown,
+    // in which case the next tick releases it.
+    protected void renew_bitmap()
+    {
+        if (bmp != this.Image) bmp.Dispose();
+        bmp = new Bitmap(this.Width, this.Height);
     }
 
     int red = 128, green = 128, blue = 128;
@@ -228,11 +236,7 @@ public class CPainter0 : painter
         if (isTimer)
         {
             if (this.Width > 1 && this.Height > 1)
-            {
-                // A bitmap that the next tick has not shown yet is released here.
-                if (bmp != this.Image) bmp.Dispose();
-                bmp = new Bitmap(this.Width, this.Height);
-            }
+                renew_bitmap();
         }
         init_coord_para();
         update_hsb();
@@ -524,11 +528,7 @@ public class CPainter1 : CPainter0
         if (isTimer)
         {
             if (this.Width > 1 && this.Height > 1)
-            {
-                // A bitmap that the next tick has not shown yet is released here.
-                if (bmp != this.Image) bmp.Dispose();
-                bmp = new Bitmap(this.Width, this.Height);
-            }
+                renew_bitmap();
         }
 
         // This override neither enforces a minimum size nor touches the scrollbar.
@@ -738,7 +738,7 @@ public class GPainter : CPainter0
         if (isTimer)
         {
             if(this.Width>1 && this.Height>1)
-                bmp = new Bitmap(this.Width, this.Height);
+                renew_bitmap();
         }
         
         init_coord_para();

@@ -294,22 +294,24 @@ public class PSD:GPainter
 		double markpos=0.05;
 		int x=0;
 		int y=Yorigin;
+		Pen markPen=new Pen(Color.FromArgb(0,255,255),2);
 		
 		x=Xorigin+15+value2Coord(markpos)-(int)sizef.Width/2;
 		g.DrawString(markpos.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
+		g.DrawLine(markPen,x,y,x,y-5);
 		
 		x=Xorigin+15+value2Coord(LF)-(int)sizef.Width/2;
 		g.DrawString(LF.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
+		g.DrawLine(markPen,x,y,x,y-5);
 		x=Xorigin+15+value2Coord(HF)-(int)sizef.Width/2;
 		g.DrawString(HF.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
+		g.DrawLine(markPen,x,y,x,y-5);
 
 		markpos=0.5;
 		x=Xorigin+15+value2Coord(markpos)-(int)sizef.Width/2;
 		g.DrawString(markpos.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
-		using(Pen markPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(markPen,x,y,x,y-5);
+		g.DrawLine(markPen,x,y,x,y-5);
+		markPen.Dispose();
 
 		// idx is the largest power of ten from 10^6 down to 10^1 that does not exceed max_power,
 		// else 0. max_power=23456 gives idx=4, the label "х10000" and a top mark of 2.3.
