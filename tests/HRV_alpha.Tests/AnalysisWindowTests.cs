@@ -65,6 +65,15 @@ public class AnalysisWindowTests
         return path;
     }
 
+    /// <summary>The analysis window as mainForm opens an exam, Form2(path, checkId, ref flag); the file loads.</summary>
+    static Form2 Exam(string path, string checkId = null)
+    {
+        bool flag = false;
+        Form2 form = ProgramFolder.Made(new Form2(path, checkId, ref flag));
+        Assert.True(flag);
+        return form;
+    }
+
     /// <summary>Like Modal.Answer(OK, …), and in a file dialog path is chosen.</summary>
     static List<string> Choose(string path, Action action)
     {
@@ -161,9 +170,7 @@ public class AnalysisWindowTests
         Assert.Contains("数据保存成功！", Modal.Answer(DialogResult.OK, () => Click(form, "save_Click")));
         form.Close();
 
-        bool flag = false;
-        Form2 again = ProgramFolder.Made(new Form2(path, null, ref flag));
-        Assert.True(flag);
+        Form2 again = Exam(path);
         Assert.Equal(a.rrList[0].Cast<int>(), Data(again).info[0].rrlist.Cast<int>());
         Assert.Equal(Shown(form, 0), Shown(again, 0));
     }
@@ -229,8 +236,7 @@ public class AnalysisWindowTests
     public void AnalysedExamFilteredAndPeaksFoundAgain_ShowsTheNewPeaks()
     {
         string path = Record("C7.medhrv", 360, "C7", Enumerable.Range(0, 440).Select(k => 300 + 400 * k).ToArray());
-        bool flag = false;
-        Form2 form = ProgramFolder.Made(new Form2(path, "C7", ref flag));
+        Form2 form = Exam(path, "C7");
         Assert.Equal("0.00", Shown(form, 0));           // SDNN of the saved peaks, all 800 ms apart
 
         Analyse(form);
@@ -242,8 +248,7 @@ public class AnalysisWindowTests
     public void ExamWithoutRRIntervalsOf300To2000Ms_SavesWithBlankPictures()
     {
         string path = Record("C5.medhrv", 60, "C5", beats: Enumerable.Range(0, 25).Select(k => 300 + 1200 * k).ToArray());
-        bool flag = false;
-        Form2 form = ProgramFolder.Made(new Form2(path, "C5", ref flag));
+        Form2 form = Exam(path, "C5");
         Modal.Answer(DialogResult.OK, () => { Click(form, "filter_Click"); Click(form, "findpeak_Click"); });
         Assert.True(Data(form).rrList[0].Count > 20);   // 2.4 s apart
 
@@ -256,8 +261,7 @@ public class AnalysisWindowTests
     public void AddR_BoxOverAMissingPeakAddsIt_OverAPeakAddsNone()
     {
         string path = Record("short.medhrv", 12);
-        bool flag = false;
-        Form2 form = ProgramFolder.Made(new Form2(path, null, ref flag));
+        Form2 form = Exam(path);
         form.Show();
         Modal.Answer(DialogResult.OK, () => { Click(form, "filter_Click"); Click(form, "findpeak_Click"); });
         Analysis a = Data(form);
@@ -292,9 +296,8 @@ public class AnalysisWindowTests
     public void FiveChannelsStoredBelow500PerSecond_OpenWithEverySample()
     {
         string path = Record("C4.medhrv", 10, "C4", rate: 250);
-        bool flag = false;
         Form2 form = null;
-        Assert.Empty(Choose(path, () => form = ProgramFolder.Made(new Form2(path, "C4", ref flag))));
+        Assert.Empty(Choose(path, () => form = Exam(path, "C4")));
         Assert.Equal(5000, Data(form).info[0].list.Count);
 
         Assert.Empty(Choose(path, () => Click(form, "open_Click")));
@@ -305,8 +308,7 @@ public class AnalysisWindowTests
     public void DeleteBySeconds_KeepsTheFraction_AndUnfilteredDataSaves()
     {
         string path = Record("raw.medhrv", 20);
-        bool flag = false;
-        Form2 form = ProgramFolder.Made(new Form2(path, null, ref flag));
+        Form2 form = Exam(path);
         form.Show();
         ArrayList list = Data(form).info[0].list;
         double at749 = (double)list[749], at1500 = (double)list[1500];
@@ -320,7 +322,7 @@ public class AnalysisWindowTests
         Assert.Equal(at1500, (double)list[750]);
 
         Assert.Contains("数据保存成功！", Modal.Answer(DialogResult.OK, () => Click(form, "save_Click")));
-        Assert.Equal(9250, Data(ProgramFolder.Made(new Form2(path, null, ref flag))).info[0].list.Count);
+        Assert.Equal(9250, Data(Exam(path)).info[0].list.Count);
     }
 
     [Fact]
@@ -390,8 +392,7 @@ public class AnalysisWindowTests
     public void Exports_SignalText_RPeaks_FileSummary_PrintPictures()
     {
         string path = Record("exp.medhrv", 20, "C9");
-        bool flag = false;
-        Form2 form = ProgramFolder.Made(new Form2(path, null, ref flag));
+        Form2 form = Exam(path);
         form.Show();
         Analyse(form);
         ArrayList peaks = Data(form).rrList[0];
