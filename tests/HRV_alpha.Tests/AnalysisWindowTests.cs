@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using HRV_alpha;
 using Xunit;
 
-/// <summary>The analysis window as the program joins it: J5 (分析数据), J6 (an exam double-clicked), J9 (导出报告).</summary>
+/// <summary>The analysis window as the program joins it: 分析数据, an exam double-clicked, 导出报告.</summary>
 [Collection("program")]
 public class AnalysisWindowTests
 {
@@ -146,7 +146,7 @@ public class AnalysisWindowTests
     }
 
     [Fact]
-    public void J5_OpenFilterPeaksSpectrumSave_ReopenedPeaksAreBack()
+    public void OpenFilterPeaksSpectrumSave_ReopenedPeaksAreBack()
     {
         string path = Record("rec.medhrv", 360);
         Form2 form = ProgramFolder.Made(new Form2());
@@ -176,7 +176,7 @@ public class AnalysisWindowTests
     }
 
     [Fact]
-    public void J6_ExamDoubleClickedAnalysedAndSaved_ReplacesDiagnosisAndShowsDone()
+    public void ExamDoubleClickedAnalysedAndSaved_ReplacesDiagnosisAndShowsDone()
     {
         Record("C1.medhrv", 360);
         ProgramFolder.Sql(@"insert into Therapy values('C1','P1','张三','HRV检测','\therapy\C1.medhrv','李医生','2024-05-01',0);
@@ -209,7 +209,7 @@ public class AnalysisWindowTests
     }
 
     [Fact]
-    public void J9_ExportReport_ShowsTheExamsDiagnosisPatientDoctorAndBothPictures()
+    public void ExportReport_ShowsTheExamsDiagnosisPatientDoctorAndBothPictures()
     {
         Record("C1.medhrv", 360, "C1", Beats(180000));
         ProgramFolder.Sql(@"insert into Therapy values('C1','P1','张三','HRV检测','\therapy\C1.medhrv','李医生','2024-05-01',1);

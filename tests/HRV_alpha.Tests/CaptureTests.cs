@@ -8,7 +8,7 @@ using FTD2XX_NET;
 using HRV_alpha;
 using Xunit;
 
-/// <summary>J4 capture (Form1, getData, frmSetup, FindDeviceState) and the capture side of J14.</summary>
+/// <summary>Capture (Form1, getData, frmSetup, FindDeviceState) and the recovery of a capture at start.</summary>
 [Collection("program")]
 public class CaptureTests : IDisposable
 {

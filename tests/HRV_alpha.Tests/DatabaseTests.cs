@@ -7,9 +7,8 @@ using HRV_alpha;
 using Xunit;
 
 /// <summary>
-/// The database jobs through the program's own classes: the start (J1), patient and doctor
-/// management (J2, J3), 删除检查 (J7) and the recovery at start (J14), on the SQLite stand-in for
-/// the Jet provider.
+/// The database jobs through the program's own classes: the start, patient and doctor
+/// management, 删除检查 and the recovery at start, on the SQLite stand-in for the Jet provider.
 /// </summary>
 [Collection("program")]
 public class DatabaseTests : IDisposable
@@ -45,7 +44,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void J1_start_lists_patients_exams_and_doctors()
+    public void StartListsPatientsExamsAndDoctors()
     {
         ProgramFolder.Sql(@"insert into Patient(ID,Name,Gender) values('P1','张三','男'), ('P2','李四','女');
             insert into Doctor values('王医生','人民医院'), ('赵医生','人民医院');
@@ -65,7 +64,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void J2_patient_added_modified_and_deleted_shows_in_main_window()
+    public void PatientAddedModifiedAndDeleted_ShowsInMainWindow()
     {
         Start();
         patientForm form = new patientForm(main);
@@ -91,7 +90,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void J3_doctor_added_modified_and_deleted_shows_in_main_window()
+    public void DoctorAddedModifiedAndDeleted_ShowsInMainWindow()
     {
         Start();
         doctorForm form = new doctorForm(main);
@@ -111,7 +110,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void Empty_key_is_refused()
+    public void EmptyKeyIsRefused()
     {
         Start();
         patientForm patients = new patientForm(main);
@@ -131,7 +130,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void Older_patient_table_gets_its_four_columns_at_start()
+    public void OlderPatientTableGetsItsFourColumnsAtStart()
     {
         ProgramFolder.Sql(@"drop table Patient; create table Patient (ID varchar(50), Name varchar(50), Age varchar(50),
             Height varchar(50), Contact varchar(50), Bed varchar(50), HosID varchar(50), Gender varchar(50),
@@ -146,7 +145,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void J7_delete_exam_removes_row_and_file()
+    public void DeleteExamRemovesRowAndFile()
     {
         ProgramFolder.Sql(@"insert into Patient(ID,Name) values('P1','张三');
             insert into Therapy values('C1','P1','张三','HRV检测','\therapy\C1.medhrv','王医生','2024-01-02',False)");
@@ -163,7 +162,7 @@ public class DatabaseTests : IDisposable
     }
 
     [Fact]
-    public void J14_leftover_capture_and_tempfile_are_recovered_at_start()
+    public void LeftoverCaptureAndTempfileAreRecoveredAtStart()
     {
         ProgramFolder.Sql("insert into Patient(ID,Name) values('P1','张三')");
         using (BinaryWriter log = new BinaryWriter(File.Create(ProgramFolder.PathOf("tmp.log"))))

@@ -43,7 +43,7 @@ public class ReportTests
     }
 
     [Fact]
-    public void Selecting_an_exam_fills_the_preview_with_its_diagnosis_or_no_information()
+    public void SelectingAnExamFillsThePreviewWithItsDiagnosisOrNoInformation()
     {
         ProgramFolder.Sql("insert into Patient (ID, Name) values ('P1', '张三');" +
             "insert into Doctor values ('李医生', '第一医院');" +
@@ -71,7 +71,7 @@ public class ReportTests
     }
 
     [Fact]
-    public void CReport_shows_the_hospital_the_patient_the_values_and_both_pictures()
+    public void CReportShowsTheHospitalThePatientTheValuesAndBothPictures()
     {
         Picture("database/picture/C1histogram.bmp", Color.Red);
         Picture("database/picture/C1point.bmp", Color.Blue);
@@ -98,7 +98,7 @@ public class ReportTests
     }
 
     [Fact]
-    public void PicReport_prints_its_three_pictures()
+    public void PicReportPrintsItsThreePictures()
     {
         Color[] colors = { Color.Red, Color.Lime, Color.Blue };
         for (int i = 1; i <= 3; i++) Picture("report/p" + i + ".jpg", colors[i - 1]);
