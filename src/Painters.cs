@@ -122,7 +122,7 @@ public class painter : PictureBox
         // Assigning the same bitmap each tick makes the PictureBox show the newly drawn frame; a
         // bitmap a resize replaced is released once it is no longer shown.
         Image shown = this.Image;
-        this.Image = (Image)(bmp);
+        this.Image = bmp;
         if (shown != null && shown != bmp) shown.Dispose();
 
     }

@@ -478,13 +478,13 @@ public class getData:ft245
                     System.Buffer.BlockCopy(b, 0, data, 0, 4);
                     // Counts become millivolts via a 5000 mV span over 2^24 and a gain of 5.5;
                     // e.g. 0x100000 (1048576) gives about 56.8.
-                    ecg = (data[0] * 5000.0) / (double)(16777216 * 5.50);
+                    ecg = (data[0] * 5000.0) / (16777216 * 5.50);
                 }
                 else
                 {
                     byte[] b = new byte[4] { hb, mb, lb, 0x00 };
                     System.Buffer.BlockCopy(b, 0, data, 0, 4);
-                    ecg = (data[0] * 5000.0) / (double)(16777214 * 5.50);
+                    ecg = (data[0] * 5000.0) / (16777214 * 5.50);
                 }
 
                 //ECG显示原始采集数据

@@ -63,7 +63,7 @@ public class PSD:GPainter
 	private bool lfFound=false;
 	private bool hfFound=false;
 	private bool vhfFound=false;
-	private Pen curvePen=new Pen(Color.FromArgb(255,255,0,0),(float)1);
+	private Pen curvePen=new Pen(Color.FromArgb(255,255,0,0),1);
 
 	HRV_alpha.Form2 form=null;
 	public bool dataReady=false;
@@ -136,14 +136,14 @@ public class PSD:GPainter
 		}
 		
 		// index returns how many ps/ts entries are valid. Only those are copied below.
-		rrif.PSD(xfit,xxiunit,(int)form.ana_windowlen,window,ref ps,ref ts,ref index);
+		rrif.PSD(xfit,xxiunit,form.ana_windowlen,window,ref ps,ref ts,ref index);
 		psList.Clear();
 		tsList.Clear();
 		cpy.Clear();
 		for(int i=0;i<index;i++){
-			psList.Add((double)ps[i]);
-			tsList.Add((double)ts[i]);
-			cpy.Add((double)ps[i]);
+			psList.Add(ps[i]);
+			tsList.Add(ts[i]);
+			cpy.Add(ps[i]);
 		}
 		// Only tsList is sorted. The pairing with psList by index holds only while ts already
 		// arrives ascending.
@@ -355,7 +355,7 @@ public class PSD:GPainter
 	
 	protected void update_para(){
 		hData=1000;
-		vData=(double)50;
+		vData=50;
 	}
 	protected override void init_para(){
 		XdentLeft=50;
@@ -363,8 +363,8 @@ public class PSD:GPainter
 		YdentUpper=50;
 		YdentLower=30;
 		hData=1000;
-		hScale=(int)1;
-		vData=(double)50;
+		hScale=1;
+		vData=50;
 		vScale=1;
 	}
 }

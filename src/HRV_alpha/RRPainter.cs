@@ -149,9 +149,9 @@ public class RRPainter:GPainter
 		parent=_parent;
 		myGizmo=new Gizmo(this);
 		init_para();
-		curvePen  =new Pen(Color.FromArgb(255,255,0,0),(float)1);
-		SDNNPen =new Pen(Color.FromArgb(255,255,255,0),(float)1);
-		moving_line_pen=new Pen(Color.FromArgb(255,0,0,255),(float)1);
+		curvePen  =new Pen(Color.FromArgb(255,255,0,0),1);
+		SDNNPen =new Pen(Color.FromArgb(255,255,255,0),1);
+		moving_line_pen=new Pen(Color.FromArgb(255,0,0,255),1);
 		list=new ArrayList();
 		this.MouseClick+=new MouseEventHandler(RRPainter_MouseClick);
 		this.MouseMove +=new MouseEventHandler(RRPainter_MouseMove);
@@ -261,7 +261,7 @@ public class RRPainter:GPainter
 		list.Clear();
 		// outstep is how many entries of outdata were filled.
 		for(int i=0;i<outstep;i++){
-			list.Add((double)outdata[i]);
+			list.Add(outdata[i]);
 		}
 		
 		// Total time span in ms, which update_hsb uses to range the scrollbar.
@@ -313,7 +313,7 @@ public class RRPainter:GPainter
 		YdentUpper=50;
 		YdentLower=30;
 		hData=1000;
-		hScale=(int)1500;
+		hScale=1500;
 		vData=rrMax-rrMin;
 		vScale=1;
 	}
@@ -432,7 +432,7 @@ public class DSP{
 		rr.MedianFilter(data,num,171,ref filterData);
 		list.Clear();
 		for(int i=0;i<num;i++){
-			list.Add((double)filterData[i]);
+			list.Add(filterData[i]);
 		}
 	}
 }

@@ -29,9 +29,9 @@ internal class PicReport{
 	}
 	public bool show_picture(){
 		// The picture boxes are found by the names pb1..pb3 in the template.
-		pb1=(IGRPictureBox)report.ControlByName("pb1").AsPictureBox;
-		pb2=(IGRPictureBox)report.ControlByName("pb2").AsPictureBox;
-		pb3=(IGRPictureBox)report.ControlByName("pb3").AsPictureBox;
+		pb1=report.ControlByName("pb1").AsPictureBox;
+		pb2=report.ControlByName("pb2").AsPictureBox;
+		pb3=report.ControlByName("pb3").AsPictureBox;
 		if(pb1==null || pb2==null || pb3==null){
 			MessageBox.Show("数据图形未初始化，打印失败!");
 			return false;
