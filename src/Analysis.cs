@@ -812,7 +812,7 @@ public class Analysis : CPainter0
         for (int i = -3; i < 4; i++)// -3,-2,-1,0,1,2
         {
             str = (i * vData * vScale * 1.0 / 3).ToString("0.0");
-            g.DrawString(str, markFont, markBrush, Xorigin - 45, (Yorigin - (i + 2) * CorHeight / 6) - 20); // 纵轴
+            g.DrawString(str, markFont, markBrush, Xorigin - 45, (Yorigin - (i + 2) * CorHeight / YGridCount) - 20); // 纵轴
         }
 
         double dPerGridWidth = (hData * hScale) / (CorWidth * 1.0);

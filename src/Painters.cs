@@ -471,7 +471,7 @@ public class CPainter1 : CPainter0
             // Seven voltage labels from -3 to +3 thirds of the half-range, e.g. -3.0 to 3.0 mV at
             // the defaults.
             g.DrawString((i * vData * vScale * 1.0 / 3.0).ToString("0.0"), markFont,
-                                                        markBrush, Xorigin - 45, Yorigin - (i + 3) * CorHeight / 6 - 8);
+                                                        markBrush, Xorigin - 45, Yorigin - (i + 3) * CorHeight / yrg - 8);
         }
 
         g.DrawString("电压/毫伏", markFont, markBrush, Xorigin + 5, Yorigin - CorHeight - 25);
@@ -482,7 +482,7 @@ public class CPainter1 : CPainter0
         //大格子为横坐标的10个单位
         double dT = 1.0 * (hData * hScale) / CorWidth;
         // xstep is now the big-grid step set above, so labels sit on the ten major vertical lines.
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < xrg; i++)
         {
             int x = Xorigin + CorWidth - (int)(i * xstep);
             x -= 40;

@@ -259,8 +259,8 @@ public class getData:ft245
         size = 5000;
         // The ring is 5000 bytes; if more than that arrives between two processing passes,
         // unprocessed bytes are overwritten.
-        recBuf = new byte[5000];
-        convBuf = new byte[5000];
+        recBuf = new byte[size];
+        convBuf = new byte[size];
 
         diffList = new ArrayList();
         filterDiffList = new ArrayList();

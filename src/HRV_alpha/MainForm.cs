@@ -858,7 +858,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
             if (collen <= 0) return;
             for (int i = 0; i < grid_column_num; i++)
             {
-                grid.Columns[i].Width = width / 12;
+                grid.Columns[i].Width = width / grid_column_num;
             }
         }
 

@@ -307,7 +307,7 @@ public class PSD:GPainter
 		g.DrawString(HF.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
 		g.DrawLine(markPen,x,y,x,y-5);
 
-		markpos=0.5;
+		markpos=max_mark;
 		x=Xorigin+15+value2Coord(markpos)-(int)sizef.Width/2;
 		g.DrawString(markpos.ToString("0.00"),k_font10,markBrush,(float)(x-15),(float)(Yorigin+5));
 		g.DrawLine(markPen,x,y,x,y-5);
