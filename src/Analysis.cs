@@ -390,8 +390,7 @@ public class Analysis : CPainter0
             return;
         }
 
-        ArrayList dlist = new ArrayList();
-        dlist = info[Index].list;
+        ArrayList dlist = info[Index].list;
 
         if (end_dix < 1 || start_dix > (dlist.Count - 1))
         {

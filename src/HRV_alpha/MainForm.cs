@@ -1061,8 +1061,7 @@ from Therapy where PatientID ='{0}' order by CheckID desc", sql_escape(PatientID
 
             //检测是否检测完后关闭软件发生了异常情况，如果发生异常根据之前的数据直接恢复
 
-            bool flag2 = DataRecovery();
-            if (flag2)
+            if (DataRecovery())
             {
                 MessageBox.Show("数据恢复成功，请重新启动程序");
             }

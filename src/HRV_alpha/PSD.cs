@@ -95,8 +95,7 @@ public class PSD:GPainter
 		}
 		dataReady=false;
 		RRInterval.RRInterval rrif=new RRInterval.RRInterval();
-		ArrayList rrlist=new ArrayList();		
-		rrlist=rr.list;
+		ArrayList rrlist=rr.list;
 				
 		int count=rrlist.Count;		
 		double[] x=new double[count];		

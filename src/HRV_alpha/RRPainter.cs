@@ -208,9 +208,7 @@ public class RRPainter:GPainter
 		
 		draw_curve  (g);
 		// The line depends on ext_data.rrList[0], not on this panel's list.
-		ArrayList list=ext_data.rrList[0];
-		int count=list.Count;
-		if(count>0) draw_moving_line(g);
+		if(ext_data.rrList[0].Count>0) draw_moving_line(g);
 	}
 	protected override void btn_Click(object sender, System.EventArgs e){
 		refresh_curve();
@@ -251,10 +249,7 @@ public class RRPainter:GPainter
 		double[] outdata=new double[num];
 		int outstep=-1;
 
-		string interMethod="";
-		interMethod="Spline";
-		// Only the form's setting reaches RRResample.
-		interMethod=parent.strInterType;
+		string interMethod=parent.strInterType;
 		rr.RRResample(num,index1,yy,yy.Length,4,ref outdata,ref outstep,interMethod);	
 		
 
