@@ -1680,7 +1680,7 @@ public class Analysis : CPainter0
         }
         ad.Sort();
 
-        int yheight = (int)ad[ad.Count - 1];
+        int maxCount = (int)ad[ad.Count - 1];
         int xleft_ms = start + step * startIndex;
         int xright_ms = start + step * endIndex;
 
@@ -1691,25 +1691,25 @@ public class Analysis : CPainter0
         int xWidth = w - 2 * bx;
         int yHeight = h - by - 20;
 
-        Brush gBlack1 = new SolidBrush(Color.FromArgb(128, 128, 128));      // 高亮区
-        Pen gray2 = new Pen(Color.FromArgb(0, 0, 0), 2);
+        Brush grayBrush = new SolidBrush(Color.FromArgb(128, 128, 128));      // 高亮区
+        Pen black2 = new Pen(Color.FromArgb(0, 0, 0), 2);
 
-        g.FillRectangle(gBlack1, bx, 20, w - 2 * bx, h - by - 20);
+        g.FillRectangle(grayBrush, bx, 20, w - 2 * bx, h - by - 20);
         int di = yHeight / 4;
-        g.DrawLine(gray2, bx, yTop - di, bx + xWidth, yTop - di);
-        g.DrawLine(gray2, bx, yTop - 2 * di, bx + xWidth, yTop - 2 * di);
-        g.DrawLine(gray2, bx, yTop - 3 * di, bx + xWidth, yTop - 3 * di);
+        g.DrawLine(black2, bx, yTop - di, bx + xWidth, yTop - di);
+        g.DrawLine(black2, bx, yTop - 2 * di, bx + xWidth, yTop - 2 * di);
+        g.DrawLine(black2, bx, yTop - 3 * di, bx + xWidth, yTop - 3 * di);
 
-        Font y2 = new Font("", 16);
-        Brush v1 = new SolidBrush(Color.FromArgb(0, 0, 0));
-        Brush v2 = new SolidBrush(Color.FromArgb(154, 154, 255));
+        Font yLabelFont = new Font("", 16);
+        Brush textBrush = new SolidBrush(Color.FromArgb(0, 0, 0));
+        Brush plotBrush = new SolidBrush(Color.FromArgb(154, 154, 255));
 
         for (int i = 0; i < 5; i++)
         {
-            double d1 = i * 1.0 / 4 * yheight;
+            double d1 = i * 1.0 / 4 * maxCount;
             double d2 = 0.0;
             double d3 = yTop - i * 1.0 / 4 * yHeight;
-            g.DrawString(d1.ToString("0"), y2, v1, (float)d2, (float)d3);
+            g.DrawString(d1.ToString("0"), yLabelFont, textBrush, (float)d2, (float)d3);
         }
 
         int xUnitWidth = xWidth / (endIndex - startIndex + 1);
@@ -1718,12 +1718,12 @@ public class Analysis : CPainter0
         {
             int d1 = bx + i * xUnitWidth;
             int d2 = yTop;
-            int d3 = (int)((rrArray[i + startIndex]) * 1.0 / yheight * yHeight);
+            int d3 = (int)((rrArray[i + startIndex]) * 1.0 / maxCount * yHeight);
 
-            g.FillRectangle(v2, d1, d2 - d3, xUnitWidth2, d3);
+            g.FillRectangle(plotBrush, d1, d2 - d3, xUnitWidth2, d3);
         }
 
-        Font x2 = new Font("", 14);
+        Font xLabelFont = new Font("", 14);
         int validStart = (start + step * startIndex) % 100 / step;
         validStart = 5 - validStart;
         int validEnd = startIndex + validStart;
@@ -1732,7 +1732,7 @@ public class Analysis : CPainter0
             int d1 = bx + (i - startIndex) * xUnitWidth;
             int d2 = h - 20;
             int d3 = start + i * step;
-            g.DrawString(d3.ToString(), x2, v1, d1, d2);
+            g.DrawString(d3.ToString(), xLabelFont, textBrush, d1, d2);
         }
     }
 
@@ -1797,7 +1797,7 @@ public class Analysis : CPainter0
         }
         ad.Sort();
 
-        int yheight = (int)ad[ad.Count - 1];
+        int maxCount = (int)ad[ad.Count - 1];
         int xleft_ms = start + step * startIndex;
         int xright_ms = start + step * endIndex;
 
@@ -1808,15 +1808,15 @@ public class Analysis : CPainter0
         int xWidth = w - 2 * bx;
         int yHeight = h - by - 20;
 
-        Font y2 = new Font("", 16);
-        Brush v1 = new SolidBrush(Color.FromArgb(0, 0, 0));
+        Font yLabelFont = new Font("", 16);
+        Brush textBrush = new SolidBrush(Color.FromArgb(0, 0, 0));
 
         int xUnitWidth = xWidth / (endIndex - startIndex + 1);
         Pen black3 = new Pen(Color.FromArgb(0, 0, 0), 3);
         g.DrawLine(black3, bx, yTop, bx + xWidth, yTop);
         g.DrawLine(black3, bx, yTop, bx, yTop - yHeight);
 
-        Font x2 = new Font("", 14);
+        Font xLabelFont = new Font("", 14);
         int validStart = (start + step * startIndex) % 100 / step;
         validStart = 5 - validStart;
         int validEnd = startIndex + validStart;
@@ -1825,7 +1825,7 @@ public class Analysis : CPainter0
             int d1 = bx + (i - startIndex) * xUnitWidth;
             int d2 = h - 20;
             int d3 = start + i * step;
-            g.DrawString(d3.ToString(), x2, v1, d1, d2);
+            g.DrawString(d3.ToString(), xLabelFont, textBrush, d1, d2);
         }
 
         int yUnitHeight = yHeight / (endIndex - startIndex + 1);
@@ -1834,10 +1834,10 @@ public class Analysis : CPainter0
             int d1 = 0;
             int d2 = yTop - (i - startIndex) * yUnitHeight;
             int d3 = start + i * step;
-            g.DrawString(d3.ToString(), x2, v1, d1, d2);
+            g.DrawString(d3.ToString(), xLabelFont, textBrush, d1, d2);
         }
 
-        Brush v2 = new SolidBrush(Color.FromArgb(255, 0, 0));
+        Brush plotBrush = new SolidBrush(Color.FromArgb(255, 0, 0));
         for (int i = 0; i < list.Count - 2; i++)
         {
             int k1 = ((int)list[i + 1] - (int)list[i]) * 2;
@@ -1848,7 +1848,7 @@ public class Analysis : CPainter0
 
             int x = bx + (int)((k1 - m1) * 1.0 * xWidth / (m2 - m1));
             int y = yTop - (int)((k2 - m1) * 1.0 * yHeight / (m2 - m1));
-            g.FillRectangle(v2, x, y, 3, 3);
+            g.FillRectangle(plotBrush, x, y, 3, 3);
         }
     }
 }

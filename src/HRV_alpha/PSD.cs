@@ -236,9 +236,9 @@ public class PSD:GPainter
 			if(dataReady){
 				// Each array holds its band's points plus two baseline corners and a closing
 				// point, hence +3.
-				Point[] pVLF=new Point[lfIndex-vlfIndex+3];
+				Point[] pLF=new Point[lfIndex-vlfIndex+3];
 				Point[] pHF=new Point[hfIndex-lfIndex+3];
-				int idxVLF=0;
+				int idxLF=0;
 				int idxHF=0;
 				int awidth=20;
 				int axis0=Yorigin;
@@ -251,8 +251,8 @@ public class PSD:GPainter
 
 					g.DrawLine(curvePen,x1,y1,x2,y2);
 					if(i<lfIndex && i>=vlfIndex){
-						pVLF[idxVLF]=new Point(x1,y1);
-						idxVLF++;
+						pLF[idxLF]=new Point(x1,y1);
+						idxLF++;
 					}
 					else if(i>=lfIndex && i<hfIndex){
 						pHF[idxHF]=new Point(x1,y1);
@@ -266,13 +266,13 @@ public class PSD:GPainter
 				}
 				// Drops to the baseline under the last point, runs back under the first point and
 				// closes the polygon.
-				pVLF[idxVLF]=new Point(pVLF[idxVLF-1].X,axis0);
-				idxVLF++;
-				pVLF[idxVLF]=new Point(pVLF[0].X,axis0);
-				idxVLF++;
-				pVLF[idxVLF]=pVLF[0];
+				pLF[idxLF]=new Point(pLF[idxLF-1].X,axis0);
+				idxLF++;
+				pLF[idxLF]=new Point(pLF[0].X,axis0);
+				idxLF++;
+				pLF[idxLF]=pLF[0];
 				drawFillPathPSD(g,
-					pVLF,
+					pLF,
 								Color.FromArgb(137,255,047));
 				pHF[idxHF]=new Point(pHF[idxHF-1].X,axis0);
 				idxHF++;

@@ -418,25 +418,25 @@ namespace HRV_alpha
             // Packet layout is fixed at 23 bytes. Two 0x55 header bytes come first, then the
             // command body, the checksum slot at index 20, and two 0xAA trailer bytes. Inserting
             // or removing a field shifts the checksum index and the loop bounds below.
-            byte[] bbb ={  0x55,0x55,0x01, 0x01, 0x00, ByteTx_SR, ByteTx_LeadSel, ByteTx_DJ, ByteTx_Rst,
+            byte[] packet ={  0x55,0x55,0x01, 0x01, 0x00, ByteTx_SR, ByteTx_LeadSel, ByteTx_DJ, ByteTx_Rst,
                             0x00, 0x00,0x00, ByteTx_LbSw, ByteTx_LbValue, ByteTx_DrfitSw, ByteTx_Drift,0x00,0x00, 0x00,0x00,
                             0x4E,0xAA, 0xAA};
             byte checkSum = 0;
 
-            // The checksum covers bbb[2] through bbb[19]: the two leading 0x55 bytes and the last
+            // The checksum covers packet[2] through packet[19]: the two leading 0x55 bytes and the last
             // three bytes are left out. The (byte) cast wraps on overflow, so the sum stays within
             // 0..255.
-            for (int i = 2; i < bbb.Length - 3; i++)
+            for (int i = 2; i < packet.Length - 3; i++)
             {
-                checkSum = (byte)(checkSum + bbb[i]);
+                checkSum = (byte)(checkSum + packet[i]);
             }
-            // Only the low byte of the sum goes into bbb[20], the slot just before the two 0xAA
+            // Only the low byte of the sum goes into packet[20], the slot just before the two 0xAA
             // bytes; the seed value written there is overwritten here, so it never reaches the
             // device. The loop already keeps checkSum in one byte, so "% 0x100" changes nothing.
-            bbb[20] = Convert.ToByte(checkSum % 0x100);
+            packet[20] = Convert.ToByte(checkSum % 0x100);
             // A false return from SendProtecol makes this method report failure. The Sleep below
             // runs only after a successful send.
-            if (fc1.SendProtecol(bbb, ref buf) == false)
+            if (fc1.SendProtecol(packet, ref buf) == false)
             {
                 return false;
             }
