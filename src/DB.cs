@@ -34,7 +34,7 @@ public class DB
         OleDbCommand cmd = new OleDbCommand();
         cmd.CommandText = str;
         cmd.Connection = database;
-        // New SQL takes its values as parameters: '?' in str, in the order given.
+        // The values go in as parameters: '?' in str, in the order given.
         foreach (object value in values) cmd.Parameters.AddWithValue("?", value);
 
         // The caller owns the returned reader and must close it before another command uses this

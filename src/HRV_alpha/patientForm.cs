@@ -50,7 +50,7 @@ namespace HRV_alpha
             txtRegDate.Text = DateTime.Now.ToShortDateString();
         }
 
-        // Runs new SQL with the texts of the given boxes as its '?' parameters, in that order.
+        // Runs sql with the texts of the given boxes as its '?' parameters, in that order.
         private int execute(string sql, params Control[] boxes)
         {
             DB oDB = new DB(Application.StartupPath + @"\database\GI.mdb");
