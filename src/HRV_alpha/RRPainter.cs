@@ -344,6 +344,7 @@ public class RRPainter:GPainter
 			// Milliseconds per pixel. Time labels sit on every second vertical grid line, offset
 			// by the scroll position.
 			double unitText=1.0*(hData*hScale)/CorWidth;
+			Pen tickPen=new Pen(Color.FromArgb(0,255,255),2);
 			for(int i=0;i<11;i++){
 				int x=Xorigin+(int)(2*i*unit_big);
 				int y=Yorigin+5;
@@ -355,8 +356,9 @@ public class RRPainter:GPainter
 				SizeF szf=g.MeasureString(str,k_font10);
 				g.DrawString(str,
 					k_font10,markBrush,(float)(x-(int)szf.Width/2),(float)y);
-				using(Pen tickPen=new Pen(Color.FromArgb(0,255,255),2)) g.DrawLine(tickPen,x,y-5,x,y-10);
+				g.DrawLine(tickPen,x,y-5,x,y-10);
 			}	
+			tickPen.Dispose();
 			g.DrawString("时间",k_font10,markBrush,(float)(Xorigin+CorWidth+5),(float)(Yorigin-25));
 	}
 
