@@ -292,7 +292,7 @@ namespace HRV_alpha
             {
                 MessageBox.Show("硬件连接失败，请连接设备！");
             }
-            else if (txtSampleTime.Text == "" || !int.TryParse(txtSampleTime.Text, out sampleTime) || sampleTime < 10)
+            else if (!int.TryParse(txtSampleTime.Text, out sampleTime) || sampleTime < 10)
             {
                 MessageBox.Show("导联采样时间不能小于10s");
             }
